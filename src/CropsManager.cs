@@ -173,7 +173,7 @@ public class CropsManager : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-	    if(mCropSeeded == eCrop.None || GlobalVariables.mGameState != eGAME_STATE.RUNNING)
+	    if(mCropSeeded == eCrop.None || GlobalVariables.mGameState != eGAME_STATE.GAME_GO)
         {
             return;
         }
@@ -189,7 +189,7 @@ public class CropsManager : MonoBehaviour {
         toalHarvested++;
         if (toalHarvested >= _AllCornPlants.Count)
         {
-           _LandManager.mTotalLandState = eLandState.ALLHARVESTED;
+           _LandManager.mTotalLandState = eLandState.LAND_GROWN;
            _LandManager.SetLandData();
            toalHarvested = 0;
         }

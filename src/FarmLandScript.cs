@@ -3,7 +3,7 @@ using UnityEngine;
 public class FarmLandScript : MonoBehaviour {
 
 
-    public eLandState mLandStateLocal = eLandState.EMPTY;
+    public eLandState mLandStateLocal = eLandState.LAND_NORMAL;
 
     public eCrop   mHarvestedSeed = eCrop.None;
 
@@ -30,45 +30,47 @@ public class FarmLandScript : MonoBehaviour {
             return;
         }
 
-        // State order is EMPTY or ALLHARVESTED, then PLOWED, then SEEDED, then ALLHARVESTED; a
-        // tool used out of order changes nothing.
+        // State order is LAND_NORMAL or LAND_GROWN, then LAND_PLOWED, then LAND_SEEDED, then
+        // LAND_GROWN; a tool used out of order changes nothing.
         switch(GlobalVariables.mToolType)
         {
-            case eTOOLTYPE.Plough:
-                if(mLandStateLocal == eLandState.EMPTY || mLandStateLocal == eLandState.ALLHARVESTED)
+            case eTOOLTYPE.PLOWER:
+            case eTOOLTYPE.GESTIMPAL_PLOWER:
+                if(mLandStateLocal == eLandState.LAND_NORMAL || mLandStateLocal == eLandState.LAND_GROWN)
                 {
-                    mLandStateLocal = eLandState.PLOWED;
-                    _tempMat = _parentScript.getMaterialForState(eLandState.PLOWED);
+                    mLandStateLocal = eLandState.LAND_PLOWED;
+                    _tempMat = _parentScript.getMaterialForState(eLandState.LAND_PLOWED);
                 }
             break;
-            case eTOOLTYPE.Seeder:
-                if (mLandStateLocal == eLandState.PLOWED)
+            case eTOOLTYPE.SEEDER_WHEAT:
+            case eTOOLTYPE.SEEDER_CORN:
+                if (mLandStateLocal == eLandState.LAND_PLOWED)
                 {      
                     // The seed is captured at seeding time so only the matching pickup tool can
                     // harvest this tile later.
                     mHarvestedSeed = GamePlayManager.Instance.mSelectedSeed;
-                    mLandStateLocal = eLandState.SEEDED;
-                   _tempMat = _parentScript.getMaterialForState(eLandState.SEEDED);
+                    mLandStateLocal = eLandState.LAND_SEEDED;
+                   _tempMat = _parentScript.getMaterialForState(eLandState.LAND_SEEDED);
                 }
                
             break;
 
             
 
-            case eTOOLTYPE.CornPickUp:
-                    if (mLandStateLocal == eLandState.SEEDED && mHarvestedSeed == eCrop.Corn)
+            case eTOOLTYPE.CORN_HARVESTER:
+                    if (mLandStateLocal == eLandState.LAND_SEEDED && mHarvestedSeed == eCrop.Corn)
                     {
                         mHarvestedSeed = eCrop.None;
-                        mLandStateLocal = eLandState.ALLHARVESTED;
-                        _tempMat = _parentScript.getMaterialForState(eLandState.ALLHARVESTED);
+                        mLandStateLocal = eLandState.LAND_GROWN;
+                        _tempMat = _parentScript.getMaterialForState(eLandState.LAND_GROWN);
                     }
             break;
-            case eTOOLTYPE.WheatPickUp:
-                if (mLandStateLocal == eLandState.SEEDED && mHarvestedSeed == eCrop.Wheat)
+            case eTOOLTYPE.WHEAT_HARVESTER:
+                if (mLandStateLocal == eLandState.LAND_SEEDED && mHarvestedSeed == eCrop.Wheat)
                 {
                     mHarvestedSeed = eCrop.None;
-                    mLandStateLocal = eLandState.ALLHARVESTED;
-                    _tempMat = _parentScript.getMaterialForState(eLandState.ALLHARVESTED);
+                    mLandStateLocal = eLandState.LAND_GROWN;
+                    _tempMat = _parentScript.getMaterialForState(eLandState.LAND_GROWN);
                 }
                break;
         }

@@ -15,7 +15,7 @@ public class GameManager : MonoBehaviour {
         // Instance is set in Start, so other scripts reading it earlier in the same frame may
         // still see null.
         Instance = this;
-        GlobalVariables.mGameState = eGAME_STATE.RUNNING;
+        GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
     }
 	
 	// Update is called once per frame

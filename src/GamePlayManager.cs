@@ -139,7 +139,7 @@ public class GamePlayManager : MonoBehaviour
 	[SerializeField]
 	private ButtonAnims _SellingPointPopUp;
 	private float enablePopUpTimer = 0.0f;
-	public eCrop mSelectedSeed = eCrop.NoCrop;
+	public eCrop mSelectedSeed = eCrop.None;
 	[SerializeField]
 	private ButtonAnims _SeederPopUp;
 	private int rewardAmount = 0;
@@ -1492,12 +1492,12 @@ public class GamePlayManager : MonoBehaviour
     }
     private void OnCornClick()
     {
-        mSelectedSeed = eCrop.CORN;
+        mSelectedSeed = eCrop.Corn;
         CloseSeederPopUp();
     }
     private void OnWheatClick()
     {
-        mSelectedSeed = eCrop.WHEAT;
+        mSelectedSeed = eCrop.Wheat;
         CloseSeederPopUp();
     }
     private void ShowRefillGasPopUp()

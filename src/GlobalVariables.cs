@@ -18,6 +18,9 @@ public static class GlobalVariables
 	public static	string sUnlockAllVehicles	  =	"UnlockAllVehicles";
 	public static	string sTotalUnlockedLevels    = "LevelsEnabledInGame";
     public static bool mb_IsGPGSSignedIn;
+    public static string _dailyBonusStrin = "DailyBonusDate";
+    public static string _dailyBonusDaysCount = "DailyBonusDaysCount";
+    public static string _dailyBonusClaimed = "DailyBonusClaimed";
     #endregion
     
     #region IntValues
@@ -56,10 +59,10 @@ public static class GlobalVariables
     public static eVEHICLECONTROLS mVehicleControls;
     public static eGAME_STATE mGameState;
     /// <summary>
-    /// Unlike the other enum fields, which start at their first member (GamePlay, Buttons,
-    /// FreeMode, None), this one is set explicitly and does not start at Menu.
+    /// Unlike the other enum fields, which start at their first member (GAME_GO, BUTTONS,
+    /// FREEROAM, NONE), this one is set explicitly and does not start at MENU.
     /// </summary>
-    public static eCURRENTSCENE mGameScene = eCURRENTSCENE.GamePlay;
+    public static eCURRENTSCENE mGameScene = eCURRENTSCENE.GAME_SCENE;
     public static eGAMEPLAY_MODE mGameMode;
     public static eTOOLTYPE mToolType;
     public static eVEHICLETYPES mVehicleType;
@@ -78,6 +81,8 @@ public static class GlobalVariables
     public static int iAvaliableHen;
     public static int iInstructionCount;
     public static bool mbIsToolActivityStarted;
+    public static bool isDailyBonusAvaliable;
+    public static bool mb_IsIntroScene;
 
     //TouchPermission
     public static bool mb_TouchEnabled = true;
@@ -116,101 +121,147 @@ public static class GlobalVariables
 /// </summary>
 public enum eGAME_STATE
 {
-    GamePlay,
+    GAME_GO,
     InitialDelay,
     AttachingTool,
     RemovingTool,
     ChangeInVehicle,
-    Pause,
-    LevelComplete,
-    LevelFailed,
+    GAME_PAUSE,
+    LEVEL_COMPLETE,
+    LEVEL_FAIL,
     GameComplete,
-    Unloading,
-    PetrolRefill,
+    UnloadingProcess,
+    REFILL_POPUP,
     PopUp,
-    Instructions,
-    AnimalPurchase,
+    GAME_INSTRUCTION,
+    SHOW_ANIMAL_PURCHASE,
     AnimalProductSelling,
-    AnimalPurchaseFinished,
-    WoodLoading,
-    WoodSelling,
-    ShopPage,
-    SeederSelect,
-    Map,
-    ExitPopUp,
-    RatePopUp
+    SHOW_ANIMAL_PURCHASE_FINISHED,
+    SHOW_WOOD_LOADING_AREA,
+    SHOW_SELLING_POINT,
+    SHOW_SHOP,
+    WHEAT_CORN_POPUP,
+    SHOW_MAPS,
+    SHOW_EXIT_POPUP,
+    SHOW_RATE,
+    SHOW_ANIMAL_PURCHASE_CLICK,
+    INGAME_EXIT,
+    FREEROAM_EXIT
 }
 public enum eCURRENTSCENE
 {
-    Menu,
-    GamePlay,
-    VehicleSelection,
+    MENU,
+    GAME_SCENE,
+    LOAD_SHOP,
     Level
 }
 
 public enum eVEHICLETYPES
 {
     None,
-    Tractor,
-    HarvestCombiner,
-    Truck,
+    TRACTOR_WITH_TRAILOR,
+    HARVESTER_COMBINER,
+    MINI_TRUCK,
 }
 
 
 public enum eTOOLTYPE
 {
-    None,
-    Plow,
-    Seeding,
-    Harvest_Wheat,
-    Harvest_Corn,
-    TractorTrailor_1,
-    TractorTrailor_2,
-    TractorTrailor_3,
+    NONE,
+    PLOWER,
+    SEEDER_WHEAT,
+    WHEAT_HARVESTER,
+    CORN_HARVESTER,
+    TROLLY,
+    TIPPINGTRAILER,
+    HARVESTERCHUTE,
     Truck_1,
+    GESTIMPAL_PLOWER,
+    SEEDER_CORN,
 }
 
 public enum eVEHICLECONTROLS
 {
-    Buttons,
-    Steering,
-    Tilt
+    BUTTONS,
+    STEERING,
+    TILT
 }
 
 public enum eTRACTOR
 {
-    Tractor_1 ,
+    TRACTOR_ONE ,
     Tractor_2
 }
 
 public enum eHARVESTER
 {
-    Harvester_1 ,
+    WHEAT_HARVESTER ,
     Harvester_2
     
 }
 
 public enum eTRUCK
 {
-    Truck_1 ,Truck_2
+    TRUCK_ONE ,Truck_2
 }
 
 public enum eGAMEPLAY_MODE
 {
-    FreeMode,
-    Levels
+    FREEROAM,
+    FREESTYLE
 }
 
 public enum eLandState
 {
-    Normal,
-    Plowed,
-    Seeded,
-    Harvested
+    LAND_NORMAL,
+    LAND_PLOWED,
+    LAND_SEEDED,
+    LAND_GROWN
 }
 public enum eCrop
 {
     None,
     Corn,
     Wheat
+}
+
+public enum eLOADER
+{
+    None,
+    Hen,
+    Cow,
+    Wood
+}
+
+public enum eACHIEVEMENT_TAGS
+{
+    Com_1st_Levels,
+    Unlock_5Levels,
+    Unlock_AllLevels,
+    Unlock_Vehicles,
+    Unlock_Plowers,
+    Unlock_Seeders,
+    Unlock_Trailers,
+    Unlock_WheatHarvesters,
+    Unlock_CornHarvesters,
+    Buy_Cows,
+    Buy_Hens,
+    Sell_Wood,
+    Sell_Corn,
+    Sell_Wheat,
+    fuel
+}
+
+public enum ePAGESELECTED
+{
+    Menu,
+    Mode,
+    Level,
+    Settings,
+    Store,
+    Shop,
+    Exit,
+    Rate,
+    DailyBonus,
+    None
 }

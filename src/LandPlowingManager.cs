@@ -79,11 +79,11 @@ public class LandPlowingManager : MonoBehaviour {
 		// when the game is still playing.
 		if (f_PercentageCompleted >= 1) {
 			iChildChnaged=0;
-			if(GlobalVariables.mGameMode==eGAMEPLAY_MODE.LEVEL_MODE)
+			if(GlobalVariables.mGameMode==eGAMEPLAY_MODE.FREESTYLE)
 			{
 				LevelsManager.Instance.CheckForLevelComplete();
              }
-			if(GlobalVariables.mGameState!=eGAME_STATE.eGame_State_Playing)
+			if(GlobalVariables.mGameState!=eGAME_STATE.GAME_GO)
 				return;
 			ChangeLandBase ();
 		}
@@ -98,9 +98,9 @@ public class LandPlowingManager : MonoBehaviour {
 			}
 			
 			// Harvester and collector progress is not reported here.
-			if (GlobalVariables.mToolType != eTOOLTYPE.eTool_Harvester && GlobalVariables.mToolType != eTOOLTYPE.eTool_Collector) {
+			if (GlobalVariables.mToolType != eTOOLTYPE.WHEAT_HARVESTER && GlobalVariables.mToolType != eTOOLTYPE.CORN_HARVESTER) {
 				// Level 2 finishes early, at 20% of the needed tiles.
-				if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.LEVEL_MODE && GlobalVariables.iCurrentLevel == 2) {
+				if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.FREESTYLE && GlobalVariables.iCurrentLevel == 2) {
 					if (f_PercentageCompleted >= 0.2f) {
 						GamePlayManager.Instance.OnLevelCompleted ();
 					}
@@ -167,7 +167,7 @@ public class LandPlowingManager : MonoBehaviour {
 				// growth from them.
 				f_CropsManager.mTimeLandSeeded = DateTime.Now;
 				f_CropsManager.mCropSeeded = mCropSeeded;
-				if(mCropSeeded == eCrop.CORN)
+				if(mCropSeeded == eCrop.Corn)
 				{
 					f_CropsManager._IsCorn = true;
 				}
@@ -213,7 +213,7 @@ public class LandPlowingManager : MonoBehaviour {
 
 		SetLandMaterial (mstate);
 
-		if(GlobalVariables.mGameMode == eGAMEPLAY_MODE.LEVEL_MODE)
+		if(GlobalVariables.mGameMode == eGAMEPLAY_MODE.FREESTYLE)
 		{
 			//time to update level
 			LevelsManager.Instance.CheckForLevelComplete();
@@ -270,7 +270,7 @@ public class LandPlowingManager : MonoBehaviour {
 		// Every material lookup counts as one more changed tile and may recalculate progress, so
 		// calling this has side effects.
 		iChildChnaged++;
-		if (GlobalVariables.mToolType != eTOOLTYPE.eTool_Harvester && GlobalVariables.mToolType != eTOOLTYPE.eTool_Collector) 
+		if (GlobalVariables.mToolType != eTOOLTYPE.WHEAT_HARVESTER && GlobalVariables.mToolType != eTOOLTYPE.CORN_HARVESTER) 
 		{
 			CalculatePercentageCompleted ();
 		}
@@ -288,7 +288,8 @@ public class LandPlowingManager : MonoBehaviour {
 		bool bCanStartWorking=false;
 		switch (GlobalVariables.mToolType) 
 		{
-		case eTOOLTYPE.eTool_Plow:
+		case eTOOLTYPE.PLOWER:
+		case eTOOLTYPE.GESTIMPAL_PLOWER:
 			{
 				if(mTotalLandState ==eLandState.LAND_GROWN || mTotalLandState ==eLandState.LAND_NORMAL)
 				{
@@ -296,7 +297,8 @@ public class LandPlowingManager : MonoBehaviour {
 				}
 			}
 			break;
-		case eTOOLTYPE.eTool_Seeder:
+		case eTOOLTYPE.SEEDER_WHEAT:
+		case eTOOLTYPE.SEEDER_CORN:
 			{
 				if(mTotalLandState ==eLandState.LAND_PLOWED)
 				{
@@ -304,7 +306,7 @@ public class LandPlowingManager : MonoBehaviour {
 				}
 			}
 			break;
-		case eTOOLTYPE.eTool_Collector:
+		case eTOOLTYPE.CORN_HARVESTER:
 			{
 				if(mTotalLandState ==eLandState.LAND_SEEDED)
 				{
@@ -312,7 +314,7 @@ public class LandPlowingManager : MonoBehaviour {
 				}
 			}
 			break;
-		case eTOOLTYPE.eTool_Harvester:
+		case eTOOLTYPE.WHEAT_HARVESTER:
 			{
 				if(mTotalLandState ==eLandState.LAND_SEEDED)
 				{

@@ -328,7 +328,7 @@ void SetGreenTractor(bool isGreen){
 			if(selected>PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels))
 				return;
 			GlobalVariables.mb_TouchEnabled=false;
-			GlobalVariables.mGameMode = eGAMEPLAY_MODE.LEVELS;
+			GlobalVariables.mGameMode = eGAMEPLAY_MODE.FREESTYLE;
 			GlobalVariables.iCurrentLevel = selected;
 			OnFreeModeClick();
 			_sSwipeControl.currentValue=-10;

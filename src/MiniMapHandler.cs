@@ -48,6 +48,7 @@ public class MiniMapHandler : MonoBehaviour
 
 	void LateUpdate () 
 	{
+		UpdateMinimapPositionBasedOnDistanceBetweenEnemyAndPlayer();
 	}
 	
 	
@@ -64,7 +65,6 @@ public class MiniMapHandler : MonoBehaviour
 			return;
 		
 		int iVehicle=0;
-		Debug.Log(iVehicle);
 		foreach (GameObject _Veh in _VehiclesArray) 
 		{
 			if(_Veh == null)
@@ -95,7 +95,6 @@ public class MiniMapHandler : MonoBehaviour
 			_obj.transform.localPosition = new Vector3(-xDiff,-zDiff,1);
 			
 			iVehicle++;
-			Debug.Log(iVehicle);
 		}
 	}
 }

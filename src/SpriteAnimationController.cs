@@ -25,7 +25,7 @@ public class SpriteAnimationController : MonoBehaviour {
 	public void OnAniamtionComplete()
 	{
 		Debug.Log("On Aniamtiuon Complete");
-		if(GlobalVariables.mGameScene == eCURRENTSCENE.GAME_PLAY)
+		if(GlobalVariables.mGameScene == eCURRENTSCENE.GAME_SCENE)
 		{	// Animation Ojt Game Play Scene only
 			
 		}

@@ -131,14 +131,14 @@ public class ToolsHandler : StorageProperties
     {
         // saveDatasOnStart needs g_Truck, g_TruckDoor and a g_Rod with at least one child. It runs
         // only for these types, which are also the only ones OnTriggerEnter unloads.
-        if (mToolTypeLocal == eTOOLTYPE.TRAILER || mToolTypeLocal == eTOOLTYPE.TIPPINGTRAILER || mToolTypeLocal == eTOOLTYPE.HARVESTERCHUTE)
+        if (mToolTypeLocal == eTOOLTYPE.TROLLY || mToolTypeLocal == eTOOLTYPE.TIPPINGTRAILER || mToolTypeLocal == eTOOLTYPE.HARVESTERCHUTE)
         {
             saveDatasOnStart();
         }
 
         //The area in which the tools could be attach is big when it is using a tractor vehicle, 10f triger area is to be kept
         //While other vehicle need only 7f area
-        if (mAttachableVehicle == eVEHICLETYPES.TRACTOR)
+        if (mAttachableVehicle == eVEHICLETYPES.TRACTOR_WITH_TRAILOR)
         {
             distanceToEnableTrigger = 10f;
         }
@@ -169,7 +169,7 @@ public class ToolsHandler : StorageProperties
         if the tool is removed, wait till the tool moved to a certain distance from the currently selected vehicle, and then enable the "trigger" so that user can join the 
         tool with vehilce and these tools changes to "local object". The trigger gameojbect is present in the tool and named as "JointTrigger"
         */
-        if (b_IsToolRemoved && GlobalVariables.mGameState == eGAME_STATE.Default &&
+        if (b_IsToolRemoved && GlobalVariables.mGameState == eGAME_STATE.GAME_GO &&
             mAttachableVehicle == GamePlayManager.Instance.g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mVehicleTypeLocal)
         {
             //Find distance between the player selected vehicle and the tool,if its above a certain limit, change the truck value or the vehicle tool connecter name
@@ -211,7 +211,7 @@ public class ToolsHandler : StorageProperties
             mp_PercentageStored = 0f;
             // Zeroing the percentage first means a second enter event during unloading fails the
             // >5 check and cannot restart the sequence.
-            if (mToolTypeLocal == eTOOLTYPE.TRAILER || mToolTypeLocal == eTOOLTYPE.TIPPINGTRAILER || mToolTypeLocal == eTOOLTYPE.HARVESTERCHUTE)
+            if (mToolTypeLocal == eTOOLTYPE.TROLLY || mToolTypeLocal == eTOOLTYPE.TIPPINGTRAILER || mToolTypeLocal == eTOOLTYPE.HARVESTERCHUTE)
             {
                 StartUnloadingAnimation();
             }
@@ -290,7 +290,7 @@ public class ToolsHandler : StorageProperties
         b_IsToolEnabedForItsFunctions = true;
 
         //starts animation here, these offset values are manipulated based on tools,here we check it using a enumerator
-        if (mToolTypeLocal == eTOOLTYPE.PLOW)
+        if (mToolTypeLocal == eTOOLTYPE.PLOWER)
         {
             // These are local working-pose targets. StopPlowingAnimation holds the matching rest
             // pose, so the two must be changed together. The plow keeps z and drops y from 0 to
@@ -298,18 +298,18 @@ public class ToolsHandler : StorageProperties
             iTween.RotateTo(g_Rod, iTween.Hash("rotation", new Vector3(-6, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             iTween.MoveTo(g_Truck, iTween.Hash("position", new Vector3(0f, -0.21f, -0.2723093f), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
-        else if (mToolTypeLocal == eTOOLTYPE.CULTIVATOR)
+        else if (mToolTypeLocal == eTOOLTYPE.GESTIMPAL_PLOWER)
         {
             iTween.RotateTo(g_Rod, iTween.Hash("rotation", new Vector3(-7, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             iTween.MoveTo(g_Truck, iTween.Hash("position", new Vector3(0f, -0.13f, -0.55f), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
-        else if (mToolTypeLocal == eTOOLTYPE.CORNHARVESTER)
+        else if (mToolTypeLocal == eTOOLTYPE.CORN_HARVESTER)
         {
             iTween.RotateTo(g_Truck, iTween.Hash("rotation", new Vector3(10, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             // The corn harvester spins its rod through RotationScript instead of tweening it.
             g_Rod.GetComponent<RotationScript>().isStartRotation = true;
         }
-        else if (mToolTypeLocal == eTOOLTYPE.LOADINGCHUTE)
+        else if (mToolTypeLocal == eTOOLTYPE.WHEAT_HARVESTER)
         {
             iTween.RotateTo(g_Truck, iTween.Hash("rotation", new Vector3(10, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
@@ -331,22 +331,22 @@ public class ToolsHandler : StorageProperties
     {
         // This also runs on attach, so these targets are the rest poses. Tool types not listed
         // here only stop the particle and clear the flag.
-        if (mToolTypeLocal == eTOOLTYPE.PLOW)
+        if (mToolTypeLocal == eTOOLTYPE.PLOWER)
         {
             iTween.RotateTo(g_Rod, iTween.Hash("rotation", new Vector3(6, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             iTween.MoveTo(g_Truck, iTween.Hash("position", new Vector3(0f, 0, -0.2723093f), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
-        else if (mToolTypeLocal == eTOOLTYPE.CULTIVATOR)
+        else if (mToolTypeLocal == eTOOLTYPE.GESTIMPAL_PLOWER)
         {
             iTween.RotateTo(g_Rod, iTween.Hash("rotation", new Vector3(4, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             iTween.MoveTo(g_Truck, iTween.Hash("position", new Vector3(0f, 0.017f, -0.55f), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
-        else if (mToolTypeLocal == eTOOLTYPE.CORNHARVESTER)
+        else if (mToolTypeLocal == eTOOLTYPE.CORN_HARVESTER)
         {
             iTween.RotateTo(g_Truck, iTween.Hash("rotation", new Vector3(-20, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             g_Rod.GetComponent<RotationScript>().isStartRotation = false;
         }
-        else if (mToolTypeLocal == eTOOLTYPE.LOADINGCHUTE)
+        else if (mToolTypeLocal == eTOOLTYPE.WHEAT_HARVESTER)
         {
             iTween.RotateTo(g_Truck, iTween.Hash("rotation", new Vector3(-20, 0, 0), "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
@@ -371,7 +371,7 @@ public class ToolsHandler : StorageProperties
     void StartUnloadingAnimation()
     {
         // Setting the state first enables the mesh shrink in Update. It also pauses the
-        // tool-removal check there, which needs Default.
+        // tool-removal check there, which needs GAME_GO.
         GlobalVariables.mGameState = eGAME_STATE.UnloadingProcess;
         GamePlayManager.Instance.OnUnloadingStopVehicleMovement();
 
@@ -499,9 +499,9 @@ public class ToolsHandler : StorageProperties
             g_loadForTrailor.transform.localScale = Vector3.zero;
         }
 
-        // The state goes back to Default before vehicle movement resumes, which re-enables the
+        // The state goes back to GAME_GO before vehicle movement resumes, which re-enables the
         // tool-removal check in Update.
-        GlobalVariables.mGameState = eGAME_STATE.Default;
+        GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
         GamePlayManager.Instance.OnUnloadingFinishStartVehicleMovement();
     }
 
@@ -614,7 +614,7 @@ public class ToolsHandler : StorageProperties
         //Updates the text and shows like "30%"
         GamePlayManager.Instance.UpdatePercentage(((int)_tempPercentage).ToString());
         //If its the 3rd level, the level is finished once the percentage value reaches 70
-        if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.Career && GlobalVariables.iCurrentLevel == 3)
+        if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.FREESTYLE && GlobalVariables.iCurrentLevel == 3)
         {
             // The untruncated value is compared, and completion fires again on every later update
             // while the value is at or above 70.

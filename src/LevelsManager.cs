@@ -1,0 +1,93 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps this level's progress and completes the level once its task, as the task pop-up words
+/// it, is met. Levels 2 and 3 are completed by LandPlowingManager and ToolsHandler.
+/// </summary>
+public class LevelsManager : MonoBehaviour
+{
+    public static LevelsManager Instance;
+    /// <summary>
+    /// The field level 6 asks to seed with corn.
+    /// </summary>
+    [SerializeField]
+    private LandPlowingManager _LandManager;
+    private int mi_CoinsEarned;
+    private int mi_WoodSold;
+    private int mi_HensDelivered;
+    private int mi_CowsDelivered;
+    /// <summary>
+    /// OnLevelCompleted moves iCurrentLevel on, so later checks would read the next level's task.
+    /// </summary>
+    private bool mb_IsLevelCompleted;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void UpdateCoin(int coins)
+    {
+        mi_CoinsEarned += coins;
+        CheckForLevelComplete();
+    }
+
+    public void UpdateWood(int wood)
+    {
+        mi_WoodSold += wood;
+        CheckForLevelComplete();
+    }
+
+    public void UpdateHen(int hens)
+    {
+        mi_HensDelivered += hens;
+        CheckForLevelComplete();
+    }
+
+    public void UpdateCow(int cows)
+    {
+        mi_CowsDelivered += cows;
+        CheckForLevelComplete();
+    }
+
+    public void CheckForLevelComplete()
+    {
+        if (mb_IsLevelCompleted || GlobalVariables.mGameMode != eGAMEPLAY_MODE.FREESTYLE)
+        {
+            return;
+        }
+        bool _b1 = false;
+        switch (GlobalVariables.iCurrentLevel)
+        {
+            case 1:
+                _b1 = GlobalVariables.mVehicleType == eVEHICLETYPES.TRACTOR_WITH_TRAILOR && (GlobalVariables.mToolType == eTOOLTYPE.PLOWER || GlobalVariables.mToolType == eTOOLTYPE.GESTIMPAL_PLOWER);
+                break;
+            case 4:
+                _b1 = mi_WoodSold >= 10;
+                break;
+            case 5:
+                _b1 = mi_HensDelivered >= 10;
+                break;
+            case 6:
+                _b1 = _LandManager.mTotalLandState == eLandState.LAND_SEEDED && _LandManager.mCropSeeded == eCrop.Corn;
+                break;
+            case 7:
+                _b1 = mi_CoinsEarned >= 1000;
+                break;
+            case 8:
+                _b1 = mi_WoodSold >= 50 && mi_HensDelivered >= 50;
+                break;
+            case 9:
+                _b1 = mi_CoinsEarned >= 1500;
+                break;
+            case 10:
+                _b1 = mi_CoinsEarned >= 3000;
+                break;
+        }
+        if (_b1)
+        {
+            mb_IsLevelCompleted = true;
+            GamePlayManager.Instance.OnLevelCompleted();
+        }
+    }
+}
