@@ -90,7 +90,7 @@ namespace UnityEngine
         static Dictionary<string, object> values;
         static string loadedFrom;
 
-        static string Path => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") is string p && p != ""
+        internal static string Path => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") is string p && p != ""
             ? p : System.IO.Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
 
         static Dictionary<string, object> Values
