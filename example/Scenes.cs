@@ -388,7 +388,6 @@ public static class Scenes
         var timerText = Label("Timer", ui);
         var coinShop = Obj("CoinShopUI");
         Button("ShopButton", coinShop, 0.7f, 0.95f);
-        Button("Fuel", coinShop, 0.6f, 0.95f);
 
         var popUps = Obj("PopUps");
         ButtonAnims PopUp(string name, params string[] buttons) => Page(name, popUps, buttons);
