@@ -55,7 +55,8 @@ public static class Scenes
     static ButtonAnims Page(string name, GameObject parent, params string[] buttons)
     {
         var page = Obj(name, parent);
-        var made = buttons.Select((b, i) => Button(b, page, 0.2f + 0.15f * i, 0.3f)).ToArray();
+        // Six to a row, so that every button is on the screen for the mouse.
+        var made = buttons.Select((b, i) => Button(b, page, 0.2f + 0.15f * (i % 6), 0.3f - 0.1f * (i / 6))).ToArray();
         return Add<ButtonAnims>(page, "_Buttons", made);
     }
 
@@ -124,12 +125,13 @@ public static class Scenes
 
     static void Menu()
     {
-        var camera = Obj("MainCamera", null, 0, 2, -10);
+        // The camera starts away from its final pose: the first entry's intro flies it in.
+        var camera = Obj("MainCamera", null, 0, 8, -24);
         Add<Camera>(camera);
         camera.tag = "MainCamera";
         var swipeCamera = Obj("SwipeCamera", null, 0, 0, -5);
         Add<Camera>(swipeCamera);
-        var background = Obj("Background", null, 0, 0, 5);
+        var background = Obj("Background"); // at the origin: CollideFreeCamera keeps it within 2 units of it
         Add<Camera>(background);
         Add<CollideFreeCamera>(background);
         var bgTexture = Obj("BackgroundTexture");
@@ -340,6 +342,15 @@ public static class Scenes
             "_WheatMat", Mat("Wheat"), "_CornMat", Mat("Corn"), "_WheatMesh", new Mesh { name = "Wheat" }, "_CornMesh", new Mesh { name = "Corn" },
             "_LandManager", landManager);
         Engine.Set(landManager, "f_CropsManager", cropsManager);
+        // Levels 3 and 7 open on corn ready to harvest ("Crops are ready"): the field seeded as the level opens.
+        if (level == 3 || level == 7)
+        {
+            Engine.Set(landManager, "mTotalLandState", eLandState.LAND_SEEDED);
+            Engine.Set(landManager, "mCropSeeded", eCrop.Corn);
+            Engine.Set(cropsManager, "mCropSeeded", eCrop.Corn);
+            Engine.Set(cropsManager, "_IsCorn", true);
+            Engine.Set(cropsManager, "mTimeLandSeeded", System.DateTime.Now);
+        }
 
         // Animals and the chasing enemy.
         for (int i = 0; i < 4; i++)
@@ -431,10 +442,12 @@ public static class Scenes
         var instruction = Obj("Instruction");
         Add<InstructionHandler>(instruction,
             "_InstructionBase", Add<GUITexture>(instruction, "texture", Tex("InstructionBase")),
-            "_text", Label("InstructionText", instruction), "_ButtonRef", Button("OkButton", instruction).GetComponent<GUITexture>(),
+            "_text", Label("InstructionText", instruction), "_ButtonRef", Add<GUITexture>(Obj("ButtonRef", instruction), "texture", Tex("ButtonRef")),
             "_PauseBtn", Obj("PauseHint", instruction), "_ChangeVehicleButton", Obj("ChangeVehicleHint", instruction),
             "_ChangeControlButton", Obj("ChangeControlsHint", instruction), "_ShopButton", Obj("ShopHint", instruction),
             "_PetrolPercentageBtn", Obj("FuelHint", instruction));
+        // Not the _ButtonRef: CloseInstruction switches that off for good, and every text closes with OkButton.
+        Button("OkButton", instruction);
         Hidden(instruction);
 
         var guide = Rendered(Obj("GuideArrow"), "Arrow");

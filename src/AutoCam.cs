@@ -22,7 +22,13 @@ public class AutoCam : MonoBehaviour
     {
         if (!target)
         {
-            return;
+            // Until a vehicle change names one, the rig follows the vehicle tagged Player (the tractor).
+            GameObject _player = GameObject.FindGameObjectWithTag("Player");
+            if (!_player)
+            {
+                return;
+            }
+            target = _player.transform;
         }
         transform.position = target.position;
         transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0f, target.eulerAngles.y, 0f), mf_TurnSpeed * Time.deltaTime);

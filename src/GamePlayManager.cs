@@ -1368,6 +1368,8 @@ public class GamePlayManager : MonoBehaviour
     }
     public void OnCombinerLoaded()
     {
+        // Once the level is complete its screen stays: the instruction would resume play under it.
+        if (GlobalVariables.mGameState == eGAME_STATE.LEVEL_COMPLETE) return;
         // The combiner-full instruction is shown before the unloader is enabled.
         ShowInstruction(10);
         if (GlobalVariables.mVehicleType == eVEHICLETYPES.HARVESTER_COMBINER)

@@ -85,6 +85,11 @@ public class VehicleUserController : MonoBehaviour
         {
             f_VerticalInput = -f_VerticalInput;
         }
+        // Driving forward is what the level's "Accel" hand hint asks for, so it ends the hint.
+        if (f_VerticalInput > 0f && GamePlayManager.Instance._mHandInsEnum == GamePlayManager.HandInsEnum.Accel)
+        {
+            GamePlayManager.Instance.HandInstructions(GamePlayManager.HandInsEnum.NoIns);
+        }
         // Turning scales with the throttle, so a standing vehicle does not spin and reversing
         // steers the other way.
         transform.Rotate(new Vector3(0f, Input.GetAxis("Horizontal") * mf_TurnSpeed * f_VerticalInput * Time.deltaTime, 0f));
@@ -239,16 +244,21 @@ public class VehicleUserController : MonoBehaviour
     /// </summary>
     public void OnSellHen()
     {
-        EmptyAnimals();
+        EmptyAnimals(AchievementsHandler.Instance.purchasedHenCount);
     }
 
     public void OnSellCow()
     {
-        EmptyAnimals();
+        EmptyAnimals(AchievementsHandler.Instance.purchasedCowCount);
     }
 
-    private void EmptyAnimals()
+    private void EmptyAnimals(string _counterKey)
     {
+        // In the purchase pop-up this is an undo, a swap or a refund: that purchase no longer counts.
+        if (GlobalVariables.mGameState == eGAME_STATE.SHOW_ANIMAL_PURCHASE)
+        {
+            PlayerPrefs.SetInt(_counterKey, PlayerPrefs.GetInt(_counterKey) - _loader.mi_LoadedObjectCount);
+        }
         _loader.mLoadedObj = eLOADER.None;
         _loader.mi_LoadedObjectCount = 0;
     }
