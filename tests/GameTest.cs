@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
     static readonly (FieldInfo, object)[] Launch = typeof(GamePlayManager).Assembly.GetTypes()
         .Where(t => !t.ContainsGenericParameters && !t.Name.StartsWith("<"))
         .SelectMany(t => { RuntimeHelpers.RunClassConstructor(t.TypeHandle); return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic); })
+        .ToList() // every class constructor first: one may set another class's static (an event handler)
         .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
 
     readonly StringWriter output = new StringWriter();
