@@ -46,6 +46,8 @@ public static class Commands
         {
             case "tap":
                 if (w.Length != 2) return "tap takes one button name";
+                // A tap reaches the handler in a frame, never before the scene's scripts have started.
+                Engine.Frame();
                 if (MenuPageHandler.Instance) MenuPageHandler.Instance.OnButtonClick(w[1]);
                 else if (GamePlayManager.Instance) GamePlayManager.Instance.OnButtonClick(w[1]);
                 else return "no page handler in scene " + Application.loadedLevelName;

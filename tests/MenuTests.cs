@@ -93,10 +93,10 @@ public class MenuTests : GameTest
     public void PagesFollowTheirButtonsAndTapsWhileTouchIsOffDoNothing()
     {
         Enter();
-        Run("tap Play", "tap Store", "wait 4.8", "tap Level");
+        Run("tap Play", "tap Store", "wait 4.7", "tap Level");
         Assert.Equal(ePAGESELECTED.Mode, Menu.mSelectedPage);
         Assert.True(Find("ModePage").activeSelf);
-        Run("wait 0.1", "tap Level", "wait 7");
+        Run("wait 0.2", "tap Level", "wait 7");
         Assert.Equal(ePAGESELECTED.Level, Menu.mSelectedPage);
         Assert.True(Find("LevelsPage").activeSelf);
         var pages = new List<ePAGESELECTED>();
