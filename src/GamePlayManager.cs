@@ -1369,7 +1369,10 @@ public class GamePlayManager : MonoBehaviour
     public void OnCombinerLoaded()
     {
         // Once the level is complete its screen stays: the instruction would resume play under it.
-        if (GlobalVariables.mGameState == eGAME_STATE.LEVEL_COMPLETE) return;
+        if (GlobalVariables.mGameState == eGAME_STATE.LEVEL_COMPLETE)
+        {
+            return;
+        }
         // The combiner-full instruction is shown before the unloader is enabled.
         ShowInstruction(10);
         if (GlobalVariables.mVehicleType == eVEHICLETYPES.HARVESTER_COMBINER)

@@ -181,12 +181,12 @@ public class ScriptsTests : GameTest
             string b = badge.GetComponent<SpriteRenderer>().sprite?.name, f = Find("MoreGamesBadge/BadgeFrames").GetComponent<SpriteRenderer>().sprite?.name;
             if (b != null && badgeSprites.LastOrDefault() != b) badgeSprites.Add(b);
             if (f != null && frames.LastOrDefault() != f) frames.Add(f);
-            flipMin = Mathf.Min(flipMin, flip.localScale.y);
+            flipMin = System.Math.Min(flipMin, flip.localScale.y);
             flipMax = Mathf.Max(flipMax, flip.localScale.y);
-            iconMin = Mathf.Min(iconMin, icon.localScale.x);
-            sparkMinX = Mathf.Min(sparkMinX, spark.position.x);
+            iconMin = System.Math.Min(iconMin, icon.localScale.x);
+            sparkMinX = System.Math.Min(sparkMinX, spark.position.x);
             sparkMaxX = Mathf.Max(sparkMaxX, spark.position.x);
-            arrowMinX = Mathf.Min(arrowMinX, arrow.position.x);
+            arrowMinX = System.Math.Min(arrowMinX, arrow.position.x);
         }
         Assert.Equal(new[] { "Badge1", "Badge2", "Badge3", "Badge0" }, badgeSprites);
         Assert.Equal(new[] { "Frame1", "Frame2", "Frame3", "Frame4", "Frame0", "Frame1", "Frame2", "Frame3", "Frame4" }, frames);

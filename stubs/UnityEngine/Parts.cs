@@ -97,10 +97,7 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
-    public class Rigidbody : Component
-    {
-        public bool isKinematic;
-    }
+    public class Rigidbody : Component { }
 
     public class HingeJoint : Component
     {
