@@ -270,7 +270,6 @@ public static class Scenes
 
     static void GamePlay()
     {
-        int level = GlobalVariables.iCurrentLevel;
         var world = Obj("World");
         var spawns = new Dictionary<string, Transform>();
         foreach (var (name, pos) in new[] { ("TractorPos", new Vector3(0, 0, 0)), ("TruckPos", new Vector3(10, 0, 0)),
@@ -342,15 +341,6 @@ public static class Scenes
             "_WheatMat", Mat("Wheat"), "_CornMat", Mat("Corn"), "_WheatMesh", new Mesh { name = "Wheat" }, "_CornMesh", new Mesh { name = "Corn" },
             "_LandManager", landManager);
         Engine.Set(landManager, "f_CropsManager", cropsManager);
-        // Levels 3 and 7 open on corn ready to harvest ("Crops are ready"): the field seeded as the level opens.
-        if (level == 3 || level == 7)
-        {
-            Engine.Set(landManager, "mTotalLandState", eLandState.LAND_SEEDED);
-            Engine.Set(landManager, "mCropSeeded", eCrop.Corn);
-            Engine.Set(cropsManager, "mCropSeeded", eCrop.Corn);
-            Engine.Set(cropsManager, "_IsCorn", true);
-            Engine.Set(cropsManager, "mTimeLandSeeded", System.DateTime.Now);
-        }
 
         // Animals and the chasing enemy.
         for (int i = 0; i < 4; i++)
@@ -474,8 +464,7 @@ public static class Scenes
             "_PercentageFinished", percentage, "_tickImg", tick,
             "_TickPos", new[] { new Vector3(-0.2f, 0, 0), new Vector3(0.2f, 0, 0) },
             "_pausePage", pause, "gGameplayUI", ui, "_LevelCompleteReward", reward,
-            // The reward the level's task text names: $1000 for level 1, $1500 for level 2.
-            "iLevelCompleteReward", level == 2 ? 1500 : 1000,
+            "iLevelCompleteReward", 1000,
             "SteeringWheel", steering, "gParkingTrigger", guide, "_HandTexture", hand,
             "_HandPos", Enumerable.Range(0, 7).Select(i => new Vector3(0.1f * i, 0.1f, 2)).ToArray(),
             "_CameraFadeTexture", Tex("CameraFade"),

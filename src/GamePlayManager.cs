@@ -378,12 +378,14 @@ public class GamePlayManager : MonoBehaviour
         GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
         EnableGamePlay();
         SetDisablingUI(_obj);
-		// isHen and woodCount are set by the last animal delivery, so every pop-up close
-		// re-reports that count.
-		if (isHen) {
-			CehckForLevleCompleteHen ();
-		} else {
-			CehckForLevleCompleteCow ();
+		// isHen and woodCount are set by the animal delivery, which the delivery pop-up's close
+		// reports once.
+		if (_obj == _AnimalsPurchaseFinsihedPopUp.gameObject) {
+			if (isHen) {
+				CehckForLevleCompleteHen ();
+			} else {
+				CehckForLevleCompleteCow ();
+			}
 		}
     }
     
@@ -581,11 +583,13 @@ public class GamePlayManager : MonoBehaviour
         if (PlayerPrefs.GetInt(GlobalVariables.sShowButtonIns) == 0)
         {
             insVal++;
-            ShowInstruction(insVal);
-            // insVal starts at 100, so successive closes show button hints 101 to 105. On 105 the
-            // flag is saved so the hints never repeat, and the level task or first tip follows at
-            // once.
-            if (insVal >= 105)
+            // insVal starts at 100, so successive closes show button hints 101 to 105. The close of
+            // 105 saves the flag so the hints never repeat, and the level task or first tip follows.
+            if (insVal <= 105)
+            {
+                ShowInstruction(insVal);
+            }
+            else
             {
                 PlayerPrefs.SetInt(GlobalVariables.sShowButtonIns, 1);
                 PlayerPrefs.SetInt("ShowInstructionOnce", 1);
@@ -792,6 +796,12 @@ public class GamePlayManager : MonoBehaviour
     }
     private void InputHandler(Vector3 pos)
     { 
+        Ray ray = Camera.main.ScreenPointToRay(pos);
+        RaycastHit hit;
+        if (Physics.Raycast(ray, out hit, 100))
+        {
+            OnButtonClick(hit.collider.name);
+        }
     }
     public void OnAttachingToolWithVehicle()
     {
@@ -1129,9 +1139,12 @@ public class GamePlayManager : MonoBehaviour
 				}
 				else if (_sButtonName == "Retry")
 				{
-                        // The counter was already advanced on completion, so retry steps it back
-                        // to replay the same level. It never goes below 0.
-                        GlobalVariables.iCurrentLevel--;
+                        // Completion advanced the counter unless that was the last level, whose
+                        // next button is hidden: retry steps it back to replay the same level.
+                        if (_NextLevelBtn.enabled)
+                        {
+                            GlobalVariables.iCurrentLevel--;
+                        }
                         if (GlobalVariables.iCurrentLevel <0)
                         {
                             GlobalVariables.iCurrentLevel = 0;
@@ -1410,12 +1423,13 @@ public class GamePlayManager : MonoBehaviour
     }
     public void OnEnablePopUp(eGAME_STATE mPopUpState)
     {
-        if (enablePopUpTimer > 0)
+        // Debounce: once a pop-up request is accepted, further requests are ignored for 5 s.
+        // Update counts this down. The seed question is never dropped: a seeder asks it before it
+        // seeds.
+        if (enablePopUpTimer > 0 && mPopUpState != eGAME_STATE.WHEAT_CORN_POPUP)
         {
             return;
         }
-        // Debounce: once a pop-up request is accepted, further requests are ignored for 5 s.
-        // Update counts this down.
         enablePopUpTimer = 5.0f;
         switch (mPopUpState)
         {

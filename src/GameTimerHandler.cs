@@ -12,10 +12,6 @@ public class GameTimerHandler : MonoBehaviour
     [SerializeField]
     private GUIText _TimerText;
     private float mf_TimeLeft;
-    /// <summary>
-    /// OntimeZero leaves the state at GAME_GO, so this keeps the zero from firing every frame.
-    /// </summary>
-    private bool mb_IsTimeOver;
 
     void Awake()
     {
@@ -25,7 +21,7 @@ public class GameTimerHandler : MonoBehaviour
 
     void Update()
     {
-        if (mb_IsTimeOver || GlobalVariables.mGameMode != eGAMEPLAY_MODE.FREESTYLE || GlobalVariables.mGameState != eGAME_STATE.GAME_GO)
+        if (GlobalVariables.mGameMode != eGAMEPLAY_MODE.FREESTYLE || GlobalVariables.mGameState != eGAME_STATE.GAME_GO)
         {
             return;
         }
@@ -33,7 +29,8 @@ public class GameTimerHandler : MonoBehaviour
         if (mf_TimeLeft <= 0f)
         {
             mf_TimeLeft = 0f;
-            mb_IsTimeOver = true;
+            // Play stops under the video offer until Add15Sec gives it back.
+            GlobalVariables.mGameState = eGAME_STATE.PopUp;
             GamePlayManager.Instance.OntimeZero();
             GamePlayManager.Instance.VideoCanvas.SetActive(true);
         }
@@ -43,6 +40,6 @@ public class GameTimerHandler : MonoBehaviour
     public void Add15Sec()
     {
         mf_TimeLeft += 15f;
-        mb_IsTimeOver = false;
+        GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
     }
 }

@@ -43,6 +43,13 @@ public class LandPlowingManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		// Levels 3 and 7 open on corn that is ready to harvest ("Crops are ready").
+		if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.FREESTYLE && (GlobalVariables.iCurrentLevel == 3 || GlobalVariables.iCurrentLevel == 7)) {
+			mTotalLandState = eLandState.LAND_SEEDED;
+			mCropSeeded = eCrop.Corn;
+			f_CropsManager.mCropSeeded = eCrop.Corn;
+			f_CropsManager.SetPlantScale (1);
+		}
 		getAllChildOfLand ();
 
 		// Delayed so the first state change happens after other scripts have run their Start.

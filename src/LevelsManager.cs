@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps this level's progress and completes the level once its task, as the task pop-up words
-/// it, is met. Levels 2 and 3 are completed by LandPlowingManager and ToolsHandler.
+/// it, is met. Levels 2 and 3 are completed by LandPlowingManager and ToolsHandler. It also sets the
+/// level's reward where its task names one other than the scene's.
 /// </summary>
 public class LevelsManager : MonoBehaviour
 {
@@ -15,7 +16,6 @@ public class LevelsManager : MonoBehaviour
     private int mi_CoinsEarned;
     private int mi_WoodSold;
     private int mi_HensDelivered;
-    private int mi_CowsDelivered;
     /// <summary>
     /// OnLevelCompleted moves iCurrentLevel on, so later checks would read the next level's task.
     /// </summary>
@@ -24,6 +24,15 @@ public class LevelsManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
+        // The scene's reward is level 1's; level 2's task names its own.
+        if (GlobalVariables.iCurrentLevel == 2)
+        {
+            GamePlayManager.Instance.iLevelCompleteReward = 1500;
+        }
     }
 
     public void UpdateCoin(int coins)
@@ -44,9 +53,11 @@ public class LevelsManager : MonoBehaviour
         CheckForLevelComplete();
     }
 
+    /// <summary>
+    /// No level's task counts cows: a delivery only checks the task again.
+    /// </summary>
     public void UpdateCow(int cows)
     {
-        mi_CowsDelivered += cows;
         CheckForLevelComplete();
     }
 

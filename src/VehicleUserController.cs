@@ -67,6 +67,10 @@ public class VehicleUserController : MonoBehaviour
     private bool mb_IsWheelPhysicsOn;
     private bool mb_IsHeld;
     private VehiclesAnimalLoader _loader;
+    /// <summary>
+    /// The full harvester the unloader was enabled for: it may be detached before the trailer comes.
+    /// </summary>
+    private ToolsHandler _UnloadingTool;
 
     void Awake()
     {
@@ -119,8 +123,12 @@ public class VehicleUserController : MonoBehaviour
         }
         switch (_col.gameObject.name)
         {
+            // The truck carries one kind of load: animals and wood never share it.
             case "AnimalPoint":
-                GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.SHOW_ANIMAL_PURCHASE);
+                if (_loader.mLoadedObj != eLOADER.Wood)
+                {
+                    GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.SHOW_ANIMAL_PURCHASE);
+                }
                 break;
             case "AnimalFarm":
                 if (_loader.mLoadedObj == eLOADER.Hen || _loader.mLoadedObj == eLOADER.Cow)
@@ -129,7 +137,10 @@ public class VehicleUserController : MonoBehaviour
                 }
                 break;
             case "WoodPoint":
-                GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.SHOW_WOOD_LOADING_AREA);
+                if (_loader.mLoadedObj == eLOADER.None || _loader.mLoadedObj == eLOADER.Wood)
+                {
+                    GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.SHOW_WOOD_LOADING_AREA);
+                }
                 break;
             case "SellingPoint":
                 if (_loader.mLoadedObj == eLOADER.Wood)
@@ -305,6 +316,7 @@ public class VehicleUserController : MonoBehaviour
     public void OnUnoaderEnable()
     {
         g_UnloadingTrigger.SetActive(true);
+        _UnloadingTool = mg_AttachedTool.GetComponent<ToolsHandler>();
     }
 
     /// <summary>
@@ -315,7 +327,7 @@ public class VehicleUserController : MonoBehaviour
     {
         iTween.RotateTo(g_UnloaderPipe, iTween.Hash("rotation", v_PipeOutRotation, "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
         // The trailer's unload reads this to pick the corn or wheat achievement.
-        GamePlayManager.Instance.isCorn = mg_AttachedTool.GetComponent<ToolsHandler>().mToolTypeLocal == eTOOLTYPE.CORN_HARVESTER;
+        GamePlayManager.Instance.isCorn = _UnloadingTool.mToolTypeLocal == eTOOLTYPE.CORN_HARVESTER;
         InvokeRepeating("HandOverLoad", mf_UnloadStepTime, mf_UnloadStepTime);
     }
 
@@ -340,10 +352,9 @@ public class VehicleUserController : MonoBehaviour
     public void OnUnloaderDisable()
     {
         g_UnloadingTrigger.SetActive(false);
-        ToolsHandler _tool = mg_AttachedTool.GetComponent<ToolsHandler>();
-        _tool.mf_FilledStorageCapacity = 0;
-        _tool.mp_PercentageStored = 0;
-        _tool.ResetStorageBool();
+        _UnloadingTool.mf_FilledStorageCapacity = 0;
+        _UnloadingTool.mp_PercentageStored = 0;
+        _UnloadingTool.ResetStorageBool();
     }
     #endregion
 }

@@ -23,7 +23,7 @@ public abstract class GamePlayTest : GameTest
     protected void FreeRoam(int coins = 0)
     {
         Play(0, coins);
-        Run("tap OkButton", "tap OkButton", "tap OkButton", "tap OkButton", "tap OkButton");
+        Run("tap OkButton", "tap OkButton", "tap OkButton", "tap OkButton", "tap OkButton", "tap OkButton");
     }
 
     /// <summary>Tractor → combiner → truck.</summary>
@@ -32,11 +32,6 @@ public abstract class GamePlayTest : GameTest
     /// <summary>The combiner with its corn harvester through the field until its storage is full.</summary>
     protected void HarvestUntilFull() =>
         Run("wait 0.1", "tap ChangeVehicle", "enter Combiner1 CornHarvester/JointTrigger", "tap StartToolActivity", "enter CornHarvester CornPlant*");
-
-    /// <summary>The tractor takes the trailer to the full combiner, which hands its load over.</summary>
-    protected void TrailerTakesTheLoad() =>
-        Run("tap OkButton", "tap ChangeVehicle", "tap ChangeVehicle", "enter Tractor Tractor_Trailor/JointTrigger",
-            "enter Tractor_Trailor TriggerForUnloading", "wait 1.5");
 }
 
 /// <summary>Issue 6: each gameplay job from the start, one test a job.</summary>
@@ -57,13 +52,13 @@ public class GamePlayTests : GamePlayTest
         Run("drive 1 0", "wait 0.2", "drive 0 0");
         Assert.Equal(new Vector3(0, 0, 50), Find("Tractor").transform.position);
         var seen = new List<int>();
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 6; i++)
         {
             Run("tap OkButton");
             seen.Add(GlobalVariables.iInstructionCount);
         }
-        // Hint 105 is saved as seen and the task follows it at once.
-        Assert.Equal(new[] { 101, 102, 103, 104, 201 }, seen);
+        // Hint 105 shows until it is closed, and the task follows it.
+        Assert.Equal(new[] { 101, 102, 103, 104, 105, 201 }, seen);
         Run("tap OkButton");
         Assert.Equal(eGAME_STATE.GAME_GO, State);
         Run("scene GamePlay", "wait 0.5", "tap OkButton");
@@ -164,7 +159,9 @@ public class GamePlayTests : GamePlayTest
     {
         Play(7, 0);
         HarvestUntilFull();
-        TrailerTakesTheLoad();
+        // The full harvester is left behind; the tractor takes the trailer to the combiner.
+        Run("tap OkButton", "tap RemoveJoint", "tap ChangeVehicle", "tap ChangeVehicle", "enter Tractor Tractor_Trailor/JointTrigger",
+            "enter Tractor_Trailor TriggerForUnloading", "wait 1.5");
         Assert.Equal(10f, Tool("Tractor_Trailor").mf_FilledStorageCapacity);
         Assert.Equal(0f, Tool("CornHarvester").mf_FilledStorageCapacity);
         Assert.Empty(Commands.Objects("TriggerForUnloading"));

@@ -153,6 +153,25 @@ public class LevelTests : GamePlayTest
     }
 
     [Fact]
+    public void ASeederJoinedRightAfterAnotherPopUpStillAsksForItsSeed()
+    {
+        Play(2);
+        Run("tap Maps", "tap Close", "wait 1", "enter Tractor Seeder/JointTrigger");
+        Assert.Equal(eGAME_STATE.WHEAT_CORN_POPUP, State);
+    }
+
+    [Fact]
+    public void TheTruckCarriesAnimalsOrWoodNeverBoth()
+    {
+        Play(2, 1000);
+        ToTruck();
+        Run("enter Truck AnimalPoint", "tap BuyHen", "tap OK", "wait 5.5", "enter Truck WoodPoint");
+        Assert.Equal((eGAME_STATE.GAME_GO, eLOADER.Hen), (State, Load.mLoadedObj));
+        Run("enter Truck AnimalFarm", "tap Close", "wait 5.5", "enter Truck WoodPoint", "tap AddWood", "tap ok", "wait 5.5", "enter Truck AnimalPoint");
+        Assert.Equal((eGAME_STATE.GAME_GO, eLOADER.Wood), (State, Load.mLoadedObj));
+    }
+
+    [Fact]
     public void YesAtThePumpWithFewerThanFiveHundredCoinsDoesNothing()
     {
         Play(2, 499);
@@ -247,11 +266,12 @@ public class LevelTests : GamePlayTest
     }
 
     [Theory]
-    [InlineData(true, "LevelCompletePopUp")]
-    [InlineData(false, "LevelFailedPopUp")]
-    public void BackOnEitherResultOpensTheExitPopUpAndRetryReplaysTheLevel(bool complete, string screen)
+    [InlineData(2, true, "LevelCompletePopUp")]
+    [InlineData(10, true, "LevelCompletePopUp")]
+    [InlineData(2, false, "LevelFailedPopUp")]
+    public void BackOnEitherResultOpensTheExitPopUpAndRetryReplaysTheLevel(int level, bool complete, string screen)
     {
-        Play(2);
+        Play(level);
         if (complete)
             Game.OnLevelCompleted();
         else
@@ -262,7 +282,7 @@ public class LevelTests : GamePlayTest
         Run("tap PlayOn");
         Assert.Equal((result, GlobalVariables.iVisibleLayer), (State, Find(screen).layer));
         Run("tap Retry", "wait 1");
-        Assert.Equal(("LoadingScene", "VehicleSelectionPage", 2), (Application.loadedLevelName, GlobalVariables.sSceneToBeLoaded, GlobalVariables.iCurrentLevel));
+        Assert.Equal(("LoadingScene", "VehicleSelectionPage", level), (Application.loadedLevelName, GlobalVariables.sSceneToBeLoaded, GlobalVariables.iCurrentLevel));
     }
 
     // ---- Level goals and the timer ----
@@ -295,6 +315,18 @@ public class LevelTests : GamePlayTest
         Assert.Equal((eGAME_STATE.LEVEL_COMPLETE, 1000), (State, Coins));
     }
 
+    [Fact]
+    public void ADeliveryCountsOnceTowardTheGoalWhateverPopUpsCloseAfterIt()
+    {
+        Play(8, 1000);
+        ToTruck();
+        Run("enter Truck AnimalPoint", "tap BuyHen", "tap OK", "wait 5.5", "enter Truck AnimalFarm", "tap Close");
+        for (int i = 0; i < 4; i++)
+            Run("wait 5.5", "enter Truck PetrolPump", "tap No");
+        Run("wait 1.5");
+        Assert.Equal(10, Get<int>(LevelsManager.Instance, "mi_HensDelivered"));
+    }
+
     [Theory]
     [InlineData("Corn", true)]
     [InlineData("Wheat", false)]
@@ -324,8 +356,10 @@ public class LevelTests : GamePlayTest
         Run("wait 1.1");
         Assert.True(Game.VideoCanvas.activeSelf);
         Assert.Equal((GlobalVariables.iInvisibleLayer, false), (Find("GameplayUI").layer, Game.SteeringWheel.activeSelf));
-        Run("send GamePlayManager VideoAdd15Sec", "wait 14.8");
-        Assert.Equal((false, GlobalVariables.iVisibleLayer), (Game.VideoCanvas.activeSelf, Find("GameplayUI").layer));
+        Run("drive 1 0", "wait 0.5");
+        Assert.Equal((eGAME_STATE.PopUp, new Vector3(0, 0, 50)), (State, Find("Tractor").transform.position));
+        Run("drive 0 0", "send GamePlayManager VideoAdd15Sec", "wait 14.8");
+        Assert.Equal((false, GlobalVariables.iVisibleLayer, eGAME_STATE.GAME_GO), (Game.VideoCanvas.activeSelf, Find("GameplayUI").layer, State));
         Run("wait 0.4");
         Assert.True(Game.VideoCanvas.activeSelf);
         Run("send GamePlayManager VideoCancel");

@@ -105,7 +105,7 @@ public class ScriptsTests : GameTest
 
         Run("tap OkButton");
         Assert.Equal(new[] { false, true, false, false, false }, hints.Select(Shown));
-        Run("tap OkButton", "tap OkButton", "tap OkButton");
+        Run("tap OkButton", "tap OkButton", "tap OkButton", "tap OkButton");
         Assert.StartsWith("Welcome Farmer", text.text);
         Assert.Equal(TextAlignment.Left, text.alignment);
         Assert.DoesNotContain(hints, Shown);
