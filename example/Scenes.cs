@@ -90,7 +90,7 @@ public static class Scenes
     static GameObject Trigger(string name, GameObject parent, float x = 0, float y = 0, float z = 0, string tag = null)
     {
         var go = Obj(name, parent, x, y, z);
-        Add<Collider>(go, "isTrigger", true);
+        Add<Collider>(go);
         if (tag != null)
             go.tag = tag;
         return go;

@@ -94,7 +94,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class Rigidbody : Component { }
@@ -119,7 +118,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public float speed = 1f;
     }
 
@@ -129,7 +127,7 @@ namespace UnityEngine
         public string playing;
 
         public AnimationState this[string clip] =>
-            states.TryGetValue(clip, out var s) ? s : states[clip] = new AnimationState { name = clip };
+            states.TryGetValue(clip, out var s) ? s : states[clip] = new AnimationState();
 
         public void CrossFade(string clip)
         {
@@ -142,12 +140,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool isPlaying;
-        public AudioClip lastOneShot;
 
-        public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot) => lastOneShot = oneShot;
+        public void Play() { }
+        public void Stop() { }
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
     public static class AudioListener

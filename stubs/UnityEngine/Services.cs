@@ -52,7 +52,7 @@ namespace UnityEngine
         public static int height { get; internal set; } = 800;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
