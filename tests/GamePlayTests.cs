@@ -240,7 +240,7 @@ public class GamePlayTests : GamePlayTest
         Assert.Equal(eGAME_STATE.LEVEL_FAIL, State);
         Assert.True(Shown("LevelFailedPopUp/FeedBack"));
         Run("tap FeedBack");
-        Assert.StartsWith("mailto:", Engine.LastUrl);
+        Assert.Contains("Application.OpenURL: mailto:", Log);
         Run("tap Home", "wait 1");
         Assert.Equal(("LoadingScene", "MenuScene"), (Application.loadedLevelName, GlobalVariables.sSceneToBeLoaded));
     }
@@ -252,11 +252,11 @@ public class GamePlayTests : GamePlayTest
         Run("enter Tractor Plower/JointTrigger");
         Assert.Equal((eGAME_STATE.LEVEL_COMPLETE, 1100, 2), (State, Coins, GlobalVariables.iCurrentLevel));
         Assert.Equal((1000, 2), (PlayerPrefs.GetInt("TotalRewardsInGame"), PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels)));
-        Assert.Equal(1000, AdsManager.mee.lastLeaderBoardScore);
+        Assert.Contains("Play Games: leaderboard score 1000 sent", Log);
         Assert.Equal(("$1000", true), (Text("LevelReward"), Shown("NextLevel")));
         Run("tap Share", "wait 1", "tap Like");
         Assert.Contains("Facebook: shared the level result", Log);
-        Assert.Equal("https://studio.example/", Engine.LastUrl);
+        Assert.Contains("Application.OpenURL: https://studio.example/", Log);
         Run("tap NextLevel", "wait 0.1");
         Assert.Equal(("LoadingScene", "VehicleSelectionPage"), (Application.loadedLevelName, GlobalVariables.sSceneToBeLoaded));
     }

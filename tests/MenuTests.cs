@@ -237,16 +237,16 @@ public class MenuTests : GameTest
         Assert.Equal((0, 1f, "SoundOff"), (PlayerPrefs.GetInt(GlobalVariables.sSound), AudioListener.volume, button.texture.name));
 
         var credits = Find("SettingsPage/CreditsButton").transform;
-        var shader = Get<Dictionary<string, float>>(Get<Material>(Menu, "_progressBarShader"), "floats");
+        string shader = Get<Material>(Menu, "_progressBarShader").name + ": _ProgressRev = ";
         Run("tap CreditsButton", "wait 0.4", "tap CreditsButton");
         Assert.False(GlobalVariables.mb_TouchEnabled);
         Run("wait 0.2");
         Assert.Equal(new Vector3(-0.26f, 1.128412f, 0.6550345f), credits.localPosition);
-        Assert.Equal(0f, shader["_ProgressRev"]);
+        Assert.Equal(shader + "0", Log.Split('\n').Last(l => l.StartsWith(shader)));
         Assert.True(GlobalVariables.mb_TouchEnabled);
         Run("tap CreditsButton", "wait 0.6");
         Assert.Equal(new Vector3(-0.15f, 1.11148f, -1.925833f), credits.localPosition);
-        Assert.Equal(1f, shader["_ProgressRev"]);
+        Assert.Equal(shader + "1", Log.Split('\n').Last(l => l.StartsWith(shader)));
     }
 
     // ---- 7. Exit pop-up ----

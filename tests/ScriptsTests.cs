@@ -37,13 +37,17 @@ public class ScriptsTests : GameTest
     public void AnimalsTakeTheirCapacityAndCrossFadeARandomIdleClipAtARandomSpeed()
     {
         Play(1);
-        foreach (var animal in Engine.Live().Where(g => g.GetComponent<AnimalAIHandler>() != null))
+        var animals = Engine.Live().Where(g => g.GetComponent<AnimalAIHandler>() != null).ToList();
+        Assert.NotEmpty(animals);
+        foreach (var animal in animals)
         {
             var handler = animal.GetComponent<AnimalAIHandler>();
             var animation = animal.GetComponent<Animation>();
+            string crossFade = animal.name + ": cross-fade to ";
+            string clip = Log.Split('\n').Single(l => l.StartsWith(crossFade)).Substring(crossFade.Length);
             Assert.Equal(handler.mAnimal == eLOADER.Hen ? 10 : 50, handler.mi_AnimalCapacity);
-            Assert.Contains(animation.playing, Get<AnimationClip[]>(handler, "_IdleClips").Select(c => c.name));
-            Assert.InRange(animation[animation.playing].speed, 0.5f, 1.5f);
+            Assert.Contains(clip, Get<AnimationClip[]>(handler, "_IdleClips").Select(c => c.name));
+            Assert.InRange(animation[clip].speed, 0.5f, 1.5f);
         }
     }
 

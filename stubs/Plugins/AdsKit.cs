@@ -9,7 +9,6 @@ public class AdsManager
 	public static AdsManager mee = new AdsManager();
 
 	public List<string> unlockedAchievements = new List<string>();
-	public int lastLeaderBoardScore;
 
 	public void HideGplus() { Debug.Log("Ads: sign-in button hidden"); }
 	public void MenuAd(int level) { Debug.Log("Ads: menu ad for level " + level + " (no ad shown)"); }
@@ -29,7 +28,6 @@ public class AdsManager
 
 	public void PushLeaderBoardScore(int score)
 	{
-		lastLeaderBoardScore = score;
 		Debug.Log("Play Games: leaderboard score " + score + " sent");
 	}
 

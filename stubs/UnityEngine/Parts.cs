@@ -1,5 +1,5 @@
 // Stand-in for the game engine's parts. There is no renderer, physics or sound device here: each
-// part keeps what the scripts set and gives it back.
+// part keeps what the scripts read back, and prints a material's value and an animation's cross-fade.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,9 +30,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public Texture mainTexture;
-        public void SetFloat(string property, float value) => floats[property] = value;
+        public void SetFloat(string property, float value) => Debug.Log(name + ": " + property + " = " + value);
     }
 
     public class Renderer : Component
@@ -124,7 +123,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public string playing;
 
         public AnimationState this[string clip] =>
             states.TryGetValue(clip, out var s) ? s : states[clip] = new AnimationState();
@@ -132,7 +130,7 @@ namespace UnityEngine
         public void CrossFade(string clip)
         {
             _ = this[clip];
-            playing = clip;
+            Debug.Log(name + ": cross-fade to " + clip);
         }
     }
 

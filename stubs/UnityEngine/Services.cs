@@ -30,7 +30,6 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL: " + url);
-            Engine.LastUrl = url;
         }
     }
 
