@@ -39,7 +39,7 @@ public abstract class GamePlayTest : GameTest
             "enter Tractor_Trailor TriggerForUnloading", "wait 1.5");
 }
 
-/// <summary>Issue 6: each gameplay job from the start, one test a job.</summary>
+/// <summary>Each gameplay job from the start, one test a job.</summary>
 public class GamePlayTests : GamePlayTest
 {
     [Fact]

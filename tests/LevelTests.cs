@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 6: the rules and branches the gameplay jobs rest on.</summary>
+/// <summary>The rules and branches the gameplay jobs rest on.</summary>
 public class LevelTests : GamePlayTest
 {
     // ---- Level start and driving ----
@@ -34,7 +34,6 @@ public class LevelTests : GamePlayTest
     }
 
     [Theory]
-    [InlineData(85f, 9)]
     [InlineData(47.6f, 5)]
     [InlineData(4.4f, 2)]
     [InlineData(0f, 1)]

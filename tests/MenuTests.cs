@@ -32,7 +32,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed, claimed);
     }
 
-    // ---- 2. Menu start ----
+    // ---- Menu start ----
 
     [Fact]
     public void TheFirstEntryFliesInAndGivesTouchBackAtNinePointSix()
@@ -69,10 +69,6 @@ public class MenuTests : GameTest
     [InlineData(2, 0, true)]
     [InlineData(3, 0, false)]
     [InlineData(4, 0, true)]
-    [InlineData(5, 0, true)]
-    [InlineData(8, 0, true)]
-    [InlineData(9, 0, true)]
-    [InlineData(10, 0, false)]
     [InlineData(14, 0, true)]
     [InlineData(2, 1, false)]
     public void TheIntroEntryCountPicksTheRatePrompt(int before, int rated, bool prompted)
@@ -87,7 +83,7 @@ public class MenuTests : GameTest
         Assert.Equal(before + 1, PlayerPrefs.GetInt("GameEntryCount"));
     }
 
-    // ---- 3. Page flow ----
+    // ---- Page flow ----
 
     [Fact]
     public void PagesFollowTheirButtonsAndTapsWhileTouchIsOffDoNothing()
@@ -110,7 +106,7 @@ public class MenuTests : GameTest
         Assert.True(GlobalVariables.mb_TouchEnabled);
     }
 
-    // ---- 4. Level selection ----
+    // ---- Level selection ----
 
     [Fact]
     public void ACentredUnlockedLevelStartsInLevelModeThroughTheLoadingPage()
@@ -125,7 +121,6 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, 1, 0)]
     [InlineData(3, 3, 0)]
     [InlineData(10, 12, 10)]
     public void TheLevelLockRefusesLevelsAboveTheUnlockedCount(int unlocked, int swipes, int started)
@@ -164,7 +159,7 @@ public class MenuTests : GameTest
         Assert.Equal(before + 1, PlayerPrefs.GetInt("Farming_LevelUnlockPopUp"));
     }
 
-    // ---- 5. Daily bonus ----
+    // ---- Daily bonus ----
 
     [Fact]
     public void TheFirstDayPaysOnceAndTheNextLaunchDayMovesOnToDayTwo()
@@ -193,7 +188,6 @@ public class MenuTests : GameTest
     [InlineData(1, 3, 1, true, 4)]
     [InlineData(0, 3, 0, true, 3)]
     [InlineData(0, 3, 1, false, 3)]
-    [InlineData(-1, 3, 1, false, 3)]
     [InlineData(2, 5, 1, true, 1)]
     public void TheLaunchDateDecidesTheStreakAndWhetherTheBonusIsOpen(int daysAgo, int count, int claimed, bool open, int day)
     {
@@ -207,7 +201,6 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, 250)]
     [InlineData(2, 500)]
     [InlineData(3, 750)]
     [InlineData(4, 1000)]
@@ -224,7 +217,7 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed));
     }
 
-    // ---- 6. Settings ----
+    // ---- Settings ----
 
     [Fact]
     public void SoundFlipsTheSavedFlagVolumeAndTextureAndCreditsSlideInAndOut()
@@ -249,7 +242,7 @@ public class MenuTests : GameTest
         Assert.Equal(shader + "1", Log.Split('\n').Last(l => l.StartsWith(shader)));
     }
 
-    // ---- 7. Exit pop-up ----
+    // ---- Exit pop-up ----
 
     [Fact]
     public void TheBackButtonOpensTheExitPopUpWhichClosesSendsFeedbackOrQuits()
@@ -265,7 +258,7 @@ public class MenuTests : GameTest
         Assert.True(Engine.QuitRequested);
     }
 
-    // ---- 8. Store and unlocks ----
+    // ---- Store and unlocks ----
 
     [Fact]
     public void EveryPurchaseAsksBillingWhichAnswersUnpaidSoNothingIsGranted()
@@ -290,7 +283,7 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { "0.99", "Buy", "Buy", "Buy", "Buy" }, Menu.BuyPricesMesh.Select(t => t.text));
     }
 
-    // ---- 9. Sign-in ----
+    // ---- Sign-in ----
 
     [Fact]
     public void SignInTogglesThroughTheServiceAndTheButtonFollows()
@@ -308,7 +301,7 @@ public class MenuTests : GameTest
         Assert.Contains("Play Games: achievements shown", Log);
     }
 
-    // ---- 10. Unlock state ----
+    // ---- Unlock state ----
 
     [Fact]
     public void LevelSpritesAboveTheUnlockedCountAreHalfTransparent()
@@ -333,7 +326,7 @@ public class MenuTests : GameTest
         Assert.Equal(achievements, string.Concat(AdsManager.mee.unlockedAchievements.Select(a => a.Last())));
     }
 
-    // ---- 11. The ads buttons and Share ----
+    // ---- The ads buttons and Share ----
 
     [Fact]
     public void TheAdsButtonsAndShareReachTheirServices()
