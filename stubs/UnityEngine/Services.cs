@@ -30,7 +30,6 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL: " + url);
-            Engine.LastUrl = url;
         }
     }
 
@@ -52,7 +51,7 @@ namespace UnityEngine
         public static int height { get; internal set; } = 800;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
