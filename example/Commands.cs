@@ -48,12 +48,31 @@ public static class Commands
                 if (w.Length != 2) return "tap takes one button name";
                 // A tap reaches the handler in a frame, never before the scene's scripts have started.
                 Engine.Frame();
-                if (MenuPageHandler.Instance) MenuPageHandler.Instance.OnButtonClick(w[1]);
-                else if (GamePlayManager.Instance) GamePlayManager.Instance.OnButtonClick(w[1]);
-                else return "no page handler in scene " + Application.loadedLevelName;
+                // The raycast hits only a shown button; a name no object has (the back key) goes through.
+                var named = Engine.Live().Where(g => g.name == w[1]).ToList();
+                if (named.Count > 0 && !named.Any(Shown))
+                {
+                    Console.WriteLine("not tapped: no " + w[1] + " is shown");
+                    return null;
+                }
+                try
+                {
+                    if (MenuPageHandler.Instance) MenuPageHandler.Instance.OnButtonClick(w[1]);
+                    else if (GamePlayManager.Instance) GamePlayManager.Instance.OnButtonClick(w[1]);
+                    else return "no page handler in scene " + Application.loadedLevelName;
+                }
+                catch (Exception e)
+                {
+                    Engine.Report(e);
+                }
                 return null;
             case "send":
                 if (w.Length < 3 || w.Length > 4) return "send takes an object, a method and maybe an argument";
+                if (!Scenes.ButtonMessages.Contains(w[1] + " " + w[2]))
+                {
+                    Console.WriteLine("not sent: no button of the scenes sends " + w[1] + " " + w[2]);
+                    return null;
+                }
                 var targets = Objects(w[1]);
                 if (targets.Count == 0) return "no active object named " + w[1];
                 foreach (var t in targets)
@@ -67,6 +86,8 @@ public static class Commands
                 if (a.Count == 0 || b.Count == 0) return "no active object named " + (a.Count == 0 ? w[1] : w[2]);
                 int contacts = a.Sum(x => b.Count(y => x != y && Engine.Trigger(x, y, w[0] == "enter")));
                 Console.WriteLine(contacts + " contact(s)" + (contacts == 0 ? ": a collider is off" : ""));
+                // The contact belongs to a frame, which runs what the scripts do on it.
+                Engine.Frame();
                 return null;
             case "drive":
                 if (w.Length != 3 || !Number(w[1], out float v) || !Number(w[2], out float h)) return "drive takes two numbers";
@@ -103,6 +124,10 @@ public static class Commands
                 return "unknown command; " + Help;
         }
     }
+
+    /// <summary>A button on screen: active, on the visible layer, its collider on and its texture on where it has one.</summary>
+    static bool Shown(GameObject g) => g.activeInHierarchy && g.layer == GlobalVariables.iVisibleLayer &&
+        g.GetComponent<Collider>() is Collider c && c.enabled && !(g.GetComponent<GUITexture>() is GUITexture t && !t.enabled);
 
     static bool Number(string s, out float f) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 

@@ -13,6 +13,18 @@ public static class Scenes
         Engine.RegisterScene("GamePlay", GamePlay);
     }
 
+    /// <summary>The messages the scenes' buttons send, as "OBJECT METHOD": the menu's ads buttons, the
+    /// loading page's support button, the unlock-all offer's yes, the time-up video offer, and the engine's
+    /// OnMouseDown on the FB button's collider.</summary>
+    public static readonly string[] ButtonMessages =
+    {
+        "AdsButtons Call_Authenticate", "AdsButtons Call_Share", "AdsButtons Call_MoreGames", "AdsButtons Call_Like",
+        "AdsButtons Call_FbShare", "AdsButtons Call_Feedback", "AdsButtons Call_AchShow", "AdsButtons Call_LbShow",
+        "AdsButtons Call_Promo", "AdsButtons Puchase_Check", "AdsButtons Call_FBWithOutId", "AdsButtons Call_RewardVideo",
+        "LoadingPage OnSupportButtonClick", "MenuPageHandler OnYesUnlockClick",
+        "GamePlayManager VideoAdd15Sec", "GamePlayManager VideoCancel", "FBLoginButton OnMouseDown",
+    };
+
     // ---- Building blocks ----
 
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)

@@ -151,6 +151,8 @@ public class GamePlayTests : GamePlayTest
         Assert.Equal(eGAME_STATE.WHEAT_CORN_POPUP, State);
         Run("tap Corn", "wait 1.5", "enter Seeder LandTile*");
         Assert.Equal((eLandState.LAND_SEEDED, eCrop.Corn), (land.mTotalLandState, land.mCropSeeded));
+        // The seeding contact's frame brings the plants up at once: their growth reads the wall clock.
+        Assert.True(Engine.Live().First(g => g.name == "CornPlant").GetComponent<Collider>().enabled);
         HarvestUntilFull();
         Assert.Equal(10f, Tool("CornHarvester").mf_FilledStorageCapacity);
         Assert.Equal((eGAME_STATE.GAME_INSTRUCTION, 10), (State, GlobalVariables.iInstructionCount));

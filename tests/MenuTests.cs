@@ -178,6 +178,8 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed));
         Assert.False(Menu._DailyRewardsBtn.GetComponent<GUITexture>().enabled);
         Assert.Equal(ePAGESELECTED.Menu, Menu.mSelectedPage);
+        Run("tap DailyBonus", "wait 1", "tap Claim");
+        Assert.Equal(350, PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable));
 
         StoreBonus(1, 1, 1);
         Enter();
