@@ -330,7 +330,7 @@ public static class Scenes
         Trigger("SellingPoint", world, -60, 0, 60);
         Trigger("UnloadArea", world, 0, 0, -60);
         var destinations = new[] { spawns["PlowerPos"].gameObject, Obj("LandDestination", world, 0, 0, 80), spawns["PlowerPosL1"].gameObject,
-            combiner, Obj("TrailerDestination", world, -10, 0, -6), GameObject.Find("UnloadArea") };
+            spawns["CornHarvesterPosL1"].gameObject, Obj("TrailerDestination", world, -10, 0, -6), GameObject.Find("UnloadArea") };
 
         // The land: tiles to plow and seed, and the crops that grow on it.
         var land = Obj("Land", world, 0, 0, 80);

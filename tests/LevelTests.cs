@@ -11,7 +11,7 @@ public class LevelTests : GamePlayTest
     [Theory]
     [InlineData(1, GamePlayManager.HandInsEnum.Accel, "PlowerPosL1")]
     [InlineData(2, GamePlayManager.HandInsEnum.NoIns, "PlowerPosL1")]
-    [InlineData(3, GamePlayManager.HandInsEnum.ChangeVehicle, "Combiner1")]
+    [InlineData(3, GamePlayManager.HandInsEnum.ChangeVehicle, "CornHarvesterPosL1")]
     [InlineData(4, GamePlayManager.HandInsEnum.ChangeVehicle, null)]
     public void EachLevelStartsWithItsHandHintAndGuideDestination(int level, GamePlayManager.HandInsEnum hint, string destination)
     {
