@@ -168,11 +168,11 @@ public class FBLoginButton : MonoBehaviour {
 			
 			
 			// Once logged in, the button hides unless ShouldBeActive, or it has RefBtn entries on
-			// the "Menu" scene.
+			// the "MenuScene" scene.
 			if( this.gameObject.activeInHierarchy && !ShouldBeActive){			
 				
 				
-				if(RefBtn.Length>0 && Application.loadedLevelName == "Menu"){}				
+				if(RefBtn.Length>0 && Application.loadedLevelName == "MenuScene"){}				
 				
 				else{					
 					this.gameObject.SetActive(false);				

@@ -279,5 +279,19 @@ public class ScriptsTests : GameTest
 
         Run("scene MenuScene", "wait 0.1", "show");
         Assert.Contains("FBLoginText: \"Disconnect\"", Log);
+        Run("send FBLoginButton OnMouseDown", "wait 0.6", "show");
+        Assert.False(FB.IsLoggedIn);
+        Assert.EndsWith("FBLoginText: \"Connect\"", Log.TrimEnd());
+    }
+
+    [Fact]
+    public void OnTheMenuALoginKeepsAButtonWithReferenceButtonsShown()
+    {
+        Engine.LoadScene("MenuScene");
+        var button = Find("FBLoginButton").GetComponent<FBLoginButton>();
+        button.ShouldBeActive = false;
+        button.RefBtn = new[] { Find("Logo") };
+        Run("send FBLoginButton OnMouseDown", "wait 0.6");
+        Assert.True(FB.IsLoggedIn && button.gameObject.activeSelf);
     }
 }

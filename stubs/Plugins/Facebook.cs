@@ -1,5 +1,5 @@
-// Stand-ins for the Facebook SDK (FB) and its menu helper (FBMainMenu): login is local, a share
-// prints one line.
+// Stand-ins for the Facebook SDK (FB) and its menu helper (FBMainMenu): login and logout are local,
+// a share prints one line.
 using UnityEngine;
 
 public static class FB
@@ -11,6 +11,12 @@ public static class FB
 		IsLoggedIn = true;
 		Debug.Log("Facebook: logged in (" + scope + ")");
 		if (callback != null) callback();
+	}
+
+	public static void Logout()
+	{
+		IsLoggedIn = false;
+		Debug.Log("Facebook: logged out");
 	}
 }
 
@@ -34,6 +40,13 @@ public class FBMainMenu
 
 	static void OnLoginEvent()
 	{
+		// The button raises the same event to disconnect when already logged in.
+		if (FB.IsLoggedIn)
+		{
+			FB.Logout();
+			if (LoggedInEvent != null) LoggedInEvent(false);
+			return;
+		}
 		FB.Login("public_profile,email", null);
 		if (LoggedInEvent != null) LoggedInEvent(true);
 		if (IsShareOnLoggedIn)
