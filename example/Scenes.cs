@@ -13,6 +13,18 @@ public static class Scenes
         Engine.RegisterScene("GamePlay", GamePlay);
     }
 
+    /// <summary>The messages the scenes' buttons send, as "OBJECT METHOD": the menu's ads buttons, the
+    /// loading page's support button, the unlock-all offer's yes, the time-up video offer, and the engine's
+    /// OnMouseDown on the FB button's collider.</summary>
+    public static readonly string[] ButtonMessages =
+    {
+        "AdsButtons Call_Authenticate", "AdsButtons Call_Share", "AdsButtons Call_MoreGames", "AdsButtons Call_Like",
+        "AdsButtons Call_FbShare", "AdsButtons Call_Feedback", "AdsButtons Call_AchShow", "AdsButtons Call_LbShow",
+        "AdsButtons Call_Promo", "AdsButtons Puchase_Check", "AdsButtons Call_FBWithOutId", "AdsButtons Call_RewardVideo",
+        "LoadingPage OnSupportButtonClick", "MenuPageHandler OnYesUnlockClick",
+        "GamePlayManager VideoAdd15Sec", "GamePlayManager VideoCancel", "FBLoginButton OnMouseDown",
+    };
+
     // ---- Building blocks ----
 
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
@@ -317,7 +329,7 @@ public static class Scenes
         Trigger("SellingPoint", world, -60, 0, 60);
         Trigger("UnloadArea", world, 0, 0, -60);
         var destinations = new[] { spawns["PlowerPos"].gameObject, Obj("LandDestination", world, 0, 0, 80), spawns["PlowerPosL1"].gameObject,
-            combiner, Obj("TrailerDestination", world, -10, 0, -6), GameObject.Find("UnloadArea") };
+            spawns["CornHarvesterPosL1"].gameObject, Obj("TrailerDestination", world, -10, 0, -6), GameObject.Find("UnloadArea") };
 
         // The land: tiles to plow and seed, and the crops that grow on it.
         var land = Obj("Land", world, 0, 0, 80);
