@@ -75,8 +75,9 @@ public class CropsManager : MonoBehaviour {
     void CalculateTimeRequiredForCropGrow()
     {
         DateTime _currDate = DateTime.Now;
-        // Growth length always comes from the corn setting, even for wheat.
-        TimeSpan _diff = _currDate - mTimeLandSeeded.AddSeconds(mf_TimeRequiredForGrowningCornPlants);
+        // Growth length comes from the setting of the crop seeded.
+        float _growTime = mCropSeeded == eCrop.Wheat ? mf_TimeRequiredForGrowningWheatPlants : mf_TimeRequiredForGrowningCornPlants;
+        TimeSpan _diff = _currDate - mTimeLandSeeded.AddSeconds(_growTime);
 
         // Negative while growing; e.g. 100 s growth with 30 s elapsed gives -70, so _scaleVal
         // becomes 1 - 0.7 = 0.3.
@@ -84,16 +85,16 @@ public class CropsManager : MonoBehaviour {
 
         if (_timeLeft < 0)
         {
-            float _scaleVal = Mathf.Abs((float)(_timeLeft / mf_TimeRequiredForGrowningCornPlants));
+            float _scaleVal = Mathf.Abs((float)(_timeLeft / _growTime));
             _scaleVal = 1 - _scaleVal;
+            // The tenth of growth reached, e.g. 0.37 gives 0.3.
+            float _stage = (int)(_scaleVal * 10f) / 10f;
 
-            // Exact float equality against tenths rarely holds, so in practice this passes mostly
-            // for values at or below 0.1 or above 1.0.
-            if (_scaleVal <= 0.1f || _scaleVal == 0.2f
-                 || _scaleVal == 0.3f || _scaleVal == 0.4f
-                 || _scaleVal == 0.5f || _scaleVal == 0.6f
-                 || _scaleVal == 0.7f || _scaleVal == 0.8f
-                 || _scaleVal == 0.9f || _scaleVal > 1.0f)
+            if (_stage <= 0.1f || _stage == 0.2f
+                 || _stage == 0.3f || _stage == 0.4f
+                 || _stage == 0.5f || _stage == 0.6f
+                 || _stage == 0.7f || _stage == 0.8f
+                 || _stage == 0.9f || _scaleVal > 1.0f)
             {
                 for (int i = 0; i < _AllCornPlants.Count; i++)
                 {

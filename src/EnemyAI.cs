@@ -71,14 +71,17 @@ public class EnemyAI : MonoBehaviour {
 
 
                 Debug.DrawRay(transform.position, -transform.right, Color.red, 2f);
-                // Side flags are set only for Item hits; hitting anything else keeps the previous
-                // value.
+                // Side flags are set only for Item hits; hitting anything else clears them.
                 if (Physics.Raycast(transform.position, -transform.right, out Hit, 2f))
                 {
                     if (Hit.transform.tag == "Item")
                     {
                         print("WallOnLeft");
                         _leftObs = true;
+                    }
+                    else
+                    {
+                        _leftObs = false;
                     }
                 }
                 else
@@ -94,6 +97,10 @@ public class EnemyAI : MonoBehaviour {
                     {
                         print("WallOnRight");
                         _rightObs = true;
+                    }
+                    else
+                    {
+                        _rightObs = false;
                     }
                 }
                 else
@@ -143,8 +150,8 @@ public class EnemyAI : MonoBehaviour {
         if (_frontObs && _rightObs)
         {
             _playerSide = transform.InverseTransformPoint(_player.transform.position);
-            // Positive local x means the player is on the right, yet the enemy turns left, away
-            // from the player.
+            // Positive local x means the player is on the right. Either way the enemy turns to
+            // the free left side.
             if (_playerSide.x > 0)
             {
                 print("MoveLeft"); 
@@ -152,18 +159,19 @@ public class EnemyAI : MonoBehaviour {
             }
             else if (_playerSide.x < 0)
             {
-                print("MoveRight");
-                RightMove();
+                print("MoveLeft");
+                LeftMove();
             }
         }
 
         else if (_frontObs && _leftObs)
         {
             _playerSide = transform.InverseTransformPoint(_player.transform.position);
+            // Either way the enemy turns to the free right side.
             if (_playerSide.x > 0)
             {
-                print("MoveLeft");
-                LeftMove();
+                print("MoveRight");
+                RightMove();
             }
             else if (_playerSide.x < 0)
             {

@@ -155,6 +155,8 @@ public class GamePlayManager : MonoBehaviour
 	[SerializeField]
 	private GUIText _gSellingCost, _gSellingCount, _gSellingTotalCost = null;
 	private int totalCoinGained = 0, woodCount = 0;
+	// The UI shown last, so a pop-up's delayed hide can tell that it was opened again.
+	private GameObject _lastEnabledUI;
 	#endregion
 	[SerializeField]
 	private ButtonAnims _UIExitPopUp;
@@ -370,14 +372,17 @@ public class GamePlayManager : MonoBehaviour
     IEnumerator WaitBeforeStarting(float delayTime, GameObject _obj)
     {
         yield return new WaitForSeconds(delayTime);
-		// The wait can outlast a level ending. Without this check the coroutine would switch the
-		// state back to GAME_GO over the result screen.
+		// The wait can outlast a level ending, whose result screen then stays as it is.
 		if (GlobalVariables.mGameState == eGAME_STATE.LEVEL_COMPLETE || GlobalVariables.mGameState == eGAME_STATE.LEVEL_FAIL) {
 			yield break;
 		}
-        GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
-        EnableGamePlay();
-        SetDisablingUI(_obj);
+		// A pop-up opened during the wait keeps its state, and its screen if it is this one again.
+		if (GlobalVariables.mGameState == eGAME_STATE.GAME_GO) {
+	        EnableGamePlay();
+		}
+		if (_lastEnabledUI != _obj) {
+	        SetDisablingUI(_obj);
+		}
 		// isHen and woodCount are set by the animal delivery, which the delivery pop-up's close
 		// reports once.
 		if (_obj == _AnimalsPurchaseFinsihedPopUp.gameObject) {
@@ -395,6 +400,7 @@ public class GamePlayManager : MonoBehaviour
     /// </summary>
     private void SetEnablingUI(GameObject _Obj)
     {
+        _lastEnabledUI = _Obj;
         _Obj.layer = GlobalVariables.iVisibleLayer;
         Transform[] _Trans = _Obj.transform.GetComponentsInChildren<Transform>();
         foreach (Transform trans in _Trans)
@@ -1140,8 +1146,9 @@ public class GamePlayManager : MonoBehaviour
 				else if (_sButtonName == "Retry")
 				{
                         // Completion advanced the counter unless that was the last level, whose
-                        // next button is hidden: retry steps it back to replay the same level.
-                        if (_NextLevelBtn.enabled)
+                        // next button is hidden, or the scene has no next button: retry steps it
+                        // back to replay the same level.
+                        if (_NextLevelBtn && _NextLevelBtn.enabled)
                         {
                             GlobalVariables.iCurrentLevel--;
                         }
@@ -1212,11 +1219,11 @@ public class GamePlayManager : MonoBehaviour
 				break;
 
 			case eGAME_STATE.FREEROAM_EXIT:
-				// In this pop-up Exit restarts through selection and PlayOn goes home.
+				// In this pop-up Exit restarts through selection and PlayOn plays on.
 				if (_sButtonName == "Exit") {
 					OnRetryClick();
 				} else if (_sButtonName == "PlayOn") {
-					OnHomeClick ();
+					OnContinueFreeRoamClick ();
 				}
 				break;
 
@@ -1811,6 +1818,7 @@ public class GamePlayManager : MonoBehaviour
     private void OnSellWoodClick()
     {
         ChangeCoinCount(totalCoinGained);
+        totalCoinGained = 0;
         UpdateWoodCount(0);
         closeWoodSellingPopUp();
         VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();

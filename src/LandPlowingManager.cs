@@ -209,7 +209,7 @@ public class LandPlowingManager : MonoBehaviour {
 	/// </summary>
 	void ChangeAllChildToNewState(eLandState mstate)
 	{	
-		Material _LandBaseMat = getMaterialForState(mstate);
+		Material _LandBaseMat = getMaterialForState(mstate, false);
 		
 		for (int k=0;k< _AllChilds.Count;k++) {
 			GameObject child = _AllChilds[k];
@@ -252,7 +252,7 @@ public class LandPlowingManager : MonoBehaviour {
 		g_Plane.GetComponent<Renderer> ().material = _mat;
 	}
 
-	public Material getMaterialForState(eLandState landState)
+	public Material getMaterialForState(eLandState landState, bool isTileChanged = true)
 	{
 		Material _LandBaseMat = null;
 		switch (landState) 
@@ -274,8 +274,10 @@ public class LandPlowingManager : MonoBehaviour {
 		}
 			break;
 		}
-		// Every material lookup counts as one more changed tile and may recalculate progress, so
-		// calling this has side effects.
+		// A tile's lookup counts as one more changed tile and may recalculate progress, so
+		// calling this has side effects; the whole land's lookup does not count.
+		if (!isTileChanged)
+			return _LandBaseMat;
 		iChildChnaged++;
 		if (GlobalVariables.mToolType != eTOOLTYPE.WHEAT_HARVESTER && GlobalVariables.mToolType != eTOOLTYPE.CORN_HARVESTER) 
 		{

@@ -110,7 +110,7 @@ public class LoadingPage : MonoBehaviour {
                 else
                 {
                     loadingDotCount = 0;
-                   
+                    _loadingString.text = "Loading";
                 }
                 
 

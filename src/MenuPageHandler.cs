@@ -393,7 +393,7 @@ void SetGreenTractor(bool isGreen){
 				else if(_ButtonName == "RemoveAds"){GoogleIAB.purchaseProduct("com.integer.farmingsimulator3d.noads");SoundsManager.Instance.OnButtonClickPlaySound();
 					Debug.Log("RemoveAds -- ");
 				}
-				else if(_ButtonName == "DailyBonus"){SoundsManager.Instance.OnButtonClickPlaySound();
+				else if(_ButtonName == "DailyBonus" && _DailyRewardsBtn.gameObject.tag != "BG"){SoundsManager.Instance.OnButtonClickPlaySound();
 					ShowDailyBonus();
 				}
 				else if(_ButtonName == "Share"){gameConfigs.mee.Share(gameConfigs.mee.shareIconLink,gameConfigs.mee.gameName,gameConfigs.mee.description);}
@@ -558,7 +558,7 @@ void SetGreenTractor(bool isGreen){
 	}
 	void CheckDailyBonusButton(){Debug.Log("****is Daily Bonus --"+GlobalVariables.isDailyBonusAvaliable+"----- Days Count "+PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed));
 		// Retagging the button as "BG" and hiding its texture makes later taps on it no longer
-		// reach the DailyBonus handler.
+		// open the daily bonus.
 		if(!GlobalVariables.isDailyBonusAvaliable || PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed)==1){
 			_DailyRewardsBtn.gameObject.tag="BG";
 			_DailyRewardsBtn.GetComponent<GUITexture>().enabled=false;
@@ -715,6 +715,7 @@ void SetGreenTractor(bool isGreen){
 		_progressBarShader.SetFloat("_ProgressRev",val);
 	}
 	void ResetShaderForCredits(){
+		isShowCredits=false;
 		_CreditsButton.transform.localPosition=new Vector3(-0.15f,1.11148f,-1.925833f);
 		_progressBarShader.SetFloat("_ProgressRev",1);
 	}

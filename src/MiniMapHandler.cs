@@ -54,7 +54,7 @@ public class MiniMapHandler : MonoBehaviour
 	
 	/// <summary>
 	/// Each vehicle's indicator takes the entry at the same index in _VehiclesUIArray, so both
-	/// arrays must line up; a null vehicle is skipped without moving the index on.
+	/// arrays must line up; a null vehicle is skipped and its indicator left where it is.
 	/// </summary>
 	void UpdateMinimapPositionBasedOnDistanceBetweenEnemyAndPlayer()
 	{
@@ -68,7 +68,10 @@ public class MiniMapHandler : MonoBehaviour
 		foreach (GameObject _Veh in _VehiclesArray) 
 		{
 			if(_Veh == null)
+			{
+				iVehicle++;
 				continue;
+			}
 			Vector3 CarPos = _Veh.transform.position;
 			//calculating angle of the vehicle from the reference point
 			float angle = Mathf.Atan2 (v3_Indicator.z - _Veh.transform.position.z,v3_Indicator.x -_Veh.transform.position.x);

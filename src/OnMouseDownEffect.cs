@@ -15,7 +15,7 @@ public class OnMouseDownEffect : MonoBehaviour {
 		if ( scale )
 		{
 			// Scales from 80% of the current size back to normal over half a second.
-			iTween.ScaleFrom(gameObject, iTween.Hash("x", gameObject.transform.localScale.x * 0.8f, "y", gameObject.transform.localScale.y * 0.8f, "z", 0.5f, "time", 0.5f ));
+			iTween.ScaleFrom(gameObject, iTween.Hash("x", gameObject.transform.localScale.x * 0.8f, "y", gameObject.transform.localScale.y * 0.8f, "z", gameObject.transform.localScale.z * 0.8f, "time", 0.5f ));
 		}
 		if ( fade ) {
 			iTween.FadeFrom(gameObject,iTween.Hash("a",.5f,"time",.5f));

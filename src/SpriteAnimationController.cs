@@ -15,8 +15,9 @@ public class SpriteAnimationController : MonoBehaviour {
 
 	public void StartSpriteTouchAniamtion()
 	{
+		// The grow back waits for the shrink to finish.
 		iTween.ScaleTo(gameObject, iTween.Hash("scale",_newScale,"time",0.25f,"delay",0.0f,"islocal",true,"easetype",iTween.EaseType.linear));
-		iTween.ScaleTo(gameObject, iTween.Hash("scale",_ObjSclae,"time",0.25f,"delay",0.0f,"islocal",true,"easetype",iTween.EaseType.easeInBounce,"oncomplete","OnAniamtionComplete","oncompletetarget",gameObject));
+		iTween.ScaleTo(gameObject, iTween.Hash("scale",_ObjSclae,"time",0.25f,"delay",0.25f,"islocal",true,"easetype",iTween.EaseType.easeInBounce,"oncomplete","OnAniamtionComplete","oncompletetarget",gameObject));
 	}
 
 	/// <summary>

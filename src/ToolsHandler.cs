@@ -388,7 +388,7 @@ public class ToolsHandler : StorageProperties
         //IF THE TRAILOR LOAD IS NOT ON Y POSITION, PROCEED
         if (_fRodMovementInY > 0f)
         {
-            iTween.MoveTo(g_InnerRod, iTween.Hash("rotation", new Vector3(0, _fRodMovementInY, 0), "time", 3f, "easetype", iTween.EaseType.linear, "islocal", true));
+            iTween.MoveTo(g_InnerRod, iTween.Hash("position", new Vector3(0, _fRodMovementInY, 0), "time", 3f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
         if (g_loadForTrailor)
         {
@@ -482,7 +482,7 @@ public class ToolsHandler : StorageProperties
 
         if (_fRodMovementInY > 0)
         {
-            iTween.MoveTo(g_InnerRod, iTween.Hash("rotation", v_InitialPositionOfInnerRod, "time", 3f, "easetype", iTween.EaseType.linear, "islocal", true));
+            iTween.MoveTo(g_InnerRod, iTween.Hash("position", v_InitialPositionOfInnerRod, "time", 3f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
         //change the gameplay to default
         this.Invoke("EnableGameplayAfterStorageUnloaded", 3)

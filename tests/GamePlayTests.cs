@@ -138,7 +138,7 @@ public class GamePlayTests : GamePlayTest
         FreeRoam();
         var land = Find("Land").GetComponent<LandPlowingManager>();
         Run("enter Tractor Plower/JointTrigger", "tap StartToolActivity", "enter Plower LandTile1*");
-        Assert.Equal("24", Text("Percentage"));
+        Assert.Equal("22", Text("Percentage"));
         Run("enter Plower LandTile*");
         Assert.Equal(eLandState.LAND_PLOWED, land.mTotalLandState);
         Assert.Equal("LandPlowed", Find("LandPlane").GetComponent<Renderer>().material.name);
@@ -160,6 +160,8 @@ public class GamePlayTests : GamePlayTest
     public void Job6_TheTrailerTakesTheCombinersLoadAndItsSaleCompletesTheLevel()
     {
         Play(7, 0);
+        Engine.Set(Tool("Tractor_Trailor"), "_fRodMovementInY", 0.5f);
+        var rod = Find("Tractor_Trailor/Rod/InnerRod").transform;
         HarvestUntilFull();
         // The full harvester is left behind; the tractor takes the trailer to the combiner.
         Run("tap OkButton", "tap RemoveJoint", "tap ChangeVehicle", "tap ChangeVehicle", "enter Tractor Tractor_Trailor/JointTrigger",
@@ -171,7 +173,9 @@ public class GamePlayTests : GamePlayTest
         Assert.Equal(eGAME_STATE.UnloadingProcess, State);
         Assert.Equal(new[] { GSConfig.ACH_13 }, Unlocked);
         Assert.Equal(Vector3.zero, Find("Tractor").transform.position);
+        Assert.InRange(rod.localPosition.y, 0.45f, 0.5f);
         Run("wait 6.5");
+        Assert.Equal(Vector3.zero, rod.localPosition);
         Assert.Equal((eGAME_STATE.LEVEL_COMPLETE, 1000, 8), (State, Coins, GlobalVariables.iCurrentLevel));
     }
 
@@ -231,6 +235,8 @@ public class GamePlayTests : GamePlayTest
         Assert.True(Shown("Resume"));
         Run("tap Sound");
         Assert.Equal((0f, 1), (AudioListener.volume, PlayerPrefs.GetInt(GlobalVariables.sSound)));
+        Run("tap Resume", "wait 0.3", "tap Pause", "wait 1");
+        Assert.Equal((eGAME_STATE.GAME_PAUSE, true), (State, Shown("Resume")));
         Run("tap Resume", "wait 1.5", "tap UnityBackButton");
         Assert.Equal(eGAME_STATE.INGAME_EXIT, State);
         Run("tap PlayOn", "wait 1", "tap Pause", "tap Retry");

@@ -69,14 +69,29 @@ public class LevelTests : GamePlayTest
     {
         Play(2);
         Run("enter Tractor Plower/JointTrigger", "tap StartToolActivity");
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < 9; i++)
             Run("enter Plower LandTile" + i);
         Assert.Equal((eGAME_STATE.GAME_GO, "18"), (State, Text("Percentage")));
-        Run("enter Plower LandTile8");
+        Run("enter Plower LandTile9");
         Assert.Equal(eGAME_STATE.LEVEL_COMPLETE, State);
         Run("enter Plower LandTile*");
         Assert.Equal((eGAME_STATE.LEVEL_COMPLETE, 1600, 3), (State, Coins, GlobalVariables.iCurrentLevel));
         Assert.Equal((1500, 3), (PlayerPrefs.GetInt("TotalRewardsInGame"), PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels)));
+    }
+
+    [Theory]
+    [InlineData("Corn", 58, eCrop.Corn, true)]
+    [InlineData("Wheat", 35, eCrop.None, false)]
+    public void CropsGrowForTheirSeedsTimeAndAreReadyInItsLastTwentieth(string seed, int secondsAgo, eCrop growing, bool ready)
+    {
+        FreeRoam();
+        var crops = Find("Crops").GetComponent<CropsManager>();
+        Engine.Set(crops, "mf_TimeRequiredForGrowningWheatPlants", 30f);
+        Run("enter Tractor Plower/JointTrigger", "tap StartToolActivity", "enter Plower LandTile*", "tap RemoveJoint",
+            "enter Tractor Seeder/JointTrigger", "tap " + seed, "wait 1.5", "enter Seeder LandTile*");
+        crops.mTimeLandSeeded = System.DateTime.Now.AddSeconds(-secondsAgo);
+        Run("wait 0.1");
+        Assert.Equal((growing, ready), (crops.mCropSeeded, Engine.Live().First(g => g.name == "CornPlant").GetComponent<CropsScript>().mb_IsSeeded));
     }
 
     [Theory]
@@ -213,9 +228,9 @@ public class LevelTests : GamePlayTest
     }
 
     [Theory]
-    [InlineData("Exit", "VehicleSelectionPage")]
-    [InlineData("PlayOn", "MenuScene")]
-    public void AfterTwoMinutesOfFreeRoamTheExitPopUpGoesOnOrHome(string button, string target)
+    [InlineData("Exit", "LoadingScene", eGAME_STATE.FREEROAM_EXIT)]
+    [InlineData("PlayOn", "GamePlay", eGAME_STATE.GAME_GO)]
+    public void AfterTwoMinutesOfFreeRoamTheExitPopUpLeavesOrPlaysOn(string button, string scene, eGAME_STATE state)
     {
         FreeRoam();
         Run("wait 119.9");
@@ -223,7 +238,7 @@ public class LevelTests : GamePlayTest
         Run("wait 0.2");
         Assert.Equal(eGAME_STATE.FREEROAM_EXIT, State);
         Run("tap " + button, "wait 1");
-        Assert.Equal(("LoadingScene", target), (Application.loadedLevelName, GlobalVariables.sSceneToBeLoaded));
+        Assert.Equal((scene, state), (Application.loadedLevelName, State));
     }
 
     [Fact]

@@ -48,8 +48,7 @@ public class LoadingTests : GameTest
             Run(second == 0 ? "wait 0.01" : "wait 1");
             dots.Add(Find("LoadingString").GetComponent<GUIText>().text);
         }
-        // After "Loading..." the counter spends a second resetting, then starts again at one dot.
-        Assert.Equal(new[] { "Loading", "Loading.", "Loading..", "Loading...", "Loading...", "Loading." }, dots);
+        Assert.Equal(new[] { "Loading", "Loading.", "Loading..", "Loading...", "Loading", "Loading." }, dots);
         Assert.Equal(0, PlayerPrefs.GetInt("ISFromLoadingPage", 1));
         Assert.Equal("LoadingScene", Application.loadedLevelName);
     }

@@ -173,6 +173,8 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed));
         Assert.False(Menu._DailyRewardsBtn.GetComponent<GUITexture>().enabled);
         Assert.Equal(ePAGESELECTED.Menu, Menu.mSelectedPage);
+        // The engine's raycast still hits the button's collider.
+        Menu.OnButtonClick("DailyBonus");
         Run("tap DailyBonus", "wait 1", "tap Claim");
         Assert.Equal(350, PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable));
 

@@ -231,10 +231,16 @@ public class ScriptsTests : GameTest
     }
 
     [Fact]
-    public void TheLogoTouchAnimationEndsOnItsOwnScaleAndReportsIt()
+    public void TheLogoTouchAnimationShrinksToHalfThenEndsOnItsOwnScaleAndReportsIt()
     {
         Engine.LoadScene("MenuScene");
-        Run("wait 0.5");
+        float least = 2;
+        for (int i = 0; i < 18; i++)
+        {
+            Engine.Frame();
+            least = System.Math.Min(least, Find("Logo").transform.localScale.x);
+        }
+        Assert.Equal(1, least, 1);
         Near(new Vector3(2, 2, 1), Find("Logo").transform.localScale);
         Assert.Contains("On Aniamtiuon Complete", Log);
     }
