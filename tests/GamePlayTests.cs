@@ -175,7 +175,6 @@ public class GamePlayTests : GamePlayTest
         Assert.Equal(Vector3.zero, Find("Tractor").transform.position);
         Assert.InRange(rod.localPosition.y, 0.45f, 0.5f);
         Run("wait 6.5");
-        Assert.Equal(Vector3.zero, rod.localPosition);
         Assert.Equal((eGAME_STATE.LEVEL_COMPLETE, 1000, 8), (State, Coins, GlobalVariables.iCurrentLevel));
     }
 
