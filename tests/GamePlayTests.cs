@@ -29,6 +29,11 @@ public abstract class GamePlayTest : GameTest
     /// <summary>Tractor → combiner → truck.</summary>
     protected void ToTruck() => Run("tap ChangeVehicle", "tap ChangeVehicle");
 
+    /// <summary>The tractor plows the whole field, then seeds it with the seed named.</summary>
+    protected void PlowAndSeed(string seed) =>
+        Run("enter Tractor Plower/JointTrigger", "tap StartToolActivity", "enter Plower LandTile*", "tap RemoveJoint",
+            "enter Tractor Seeder/JointTrigger", "tap " + seed, "wait 1.5", "enter Seeder LandTile*");
+
     /// <summary>The combiner with its corn harvester through the field until its storage is full.</summary>
     protected void HarvestUntilFull() =>
         Run("wait 0.1", "tap ChangeVehicle", "enter Combiner1 CornHarvester/JointTrigger", "tap StartToolActivity", "enter CornHarvester CornPlant*");

@@ -87,8 +87,7 @@ public class LevelTests : GamePlayTest
         FreeRoam();
         var crops = Find("Crops").GetComponent<CropsManager>();
         Engine.Set(crops, "mf_TimeRequiredForGrowningWheatPlants", 30f);
-        Run("enter Tractor Plower/JointTrigger", "tap StartToolActivity", "enter Plower LandTile*", "tap RemoveJoint",
-            "enter Tractor Seeder/JointTrigger", "tap " + seed, "wait 1.5", "enter Seeder LandTile*");
+        PlowAndSeed(seed);
         crops.mTimeLandSeeded = System.DateTime.Now.AddSeconds(-secondsAgo);
         Run("wait 0.1");
         Assert.Equal((growing, ready), (crops.mCropSeeded, Engine.Live().First(g => g.name == "CornPlant").GetComponent<CropsScript>().mb_IsSeeded));
@@ -347,8 +346,7 @@ public class LevelTests : GamePlayTest
     public void LevelSixCompletesWhenTheLandIsSeededWithCorn(string seed, bool done)
     {
         Play(6);
-        Run("enter Tractor Plower/JointTrigger", "tap StartToolActivity", "enter Plower LandTile*", "tap RemoveJoint",
-            "enter Tractor Seeder/JointTrigger", "tap " + seed, "wait 1.5", "enter Seeder LandTile*");
+        PlowAndSeed(seed);
         Assert.Equal(eLandState.LAND_SEEDED, Find("Land").GetComponent<LandPlowingManager>().mTotalLandState);
         Assert.Equal(done, State == eGAME_STATE.LEVEL_COMPLETE);
     }
