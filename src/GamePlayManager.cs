@@ -763,27 +763,27 @@ public class GamePlayManager : MonoBehaviour
 
 		if (_PetrolLights != null && _PetrolLights.Length > 0)
 		{
-			float _f1 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mf_PetrolAvaliablePercentage;
+			float _petrol = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mf_PetrolAvaliablePercentage;
 			// Example: 47.6 % rounds to 48, and integer division gives 4, so lights 0 to 4 are
 			// lit. Any fuel from 0.1 % to 4.4 % gives 0 here and is raised to 1 below, so a tank
 			// that is not quite empty never looks fully dark.
-			int _i1 = Mathf.RoundToInt(Mathf.RoundToInt(_f1)/10);
-			if(_i1 == 0 && _f1 > 0)
+			int _fuelLevel = Mathf.RoundToInt(Mathf.RoundToInt(_petrol)/10);
+			if(_fuelLevel == 0 && _petrol > 0)
 			{
-				_i1 = 1;
+				_fuelLevel = 1;
 			}
 			// The lights are only rewritten when the level changes. This return is the last step
 			// of the method, so it skips nothing else.
-			if (previousEnableDcount == _i1)
+			if (previousEnableDcount == _fuelLevel)
 			{
 				return;
 			}
-			previousEnableDcount = _i1;
+			previousEnableDcount = _fuelLevel;
 			for (int i = 0; i < _PetrolLights.Length; i++)
 			{
 				// The test is <=, so level n lights n+1 entries. Level 0 still lights the first
 				// light.
-				if(i <= _i1)
+				if(i <= _fuelLevel)
 				{
 					_PetrolLights[i].enabled = true;
 
@@ -853,12 +853,12 @@ public class GamePlayManager : MonoBehaviour
 	}
     public void SetBreakJointButtonVisibilityBasedOnVehicles()
     {
-        bool _b1 = false;
+        bool _isToolAttached = false;
         if (g_CurrentlySelectedObj.GetComponent<VehicleUserController>())
         {
-            _b1 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mb_IsToolAttached;
+            _isToolAttached = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mb_IsToolAttached;
         }
-        if (_b1)
+        if (_isToolAttached)
         {
             g_BreakJointButton.GetComponent<GUITexture>().enabled = true;
         }
@@ -869,15 +869,15 @@ public class GamePlayManager : MonoBehaviour
     }
     public void SetStartActivityButtonVisibilityBasedOnCollision()
     {
-        bool _b1 = false;
+        bool _isStartVisible = false;
         if (g_CurrentlySelectedObj.GetComponent<VehicleUserController>())
         {
-            _b1 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mb_IsToolStartActivityVisible;
+            _isStartVisible = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mb_IsToolStartActivityVisible;
         }
         ChangeTextureForStartActivityButton();
         // Seeders and the trolley never show the start button. Their activity does not start from
         // it.
-        if (_b1 && (GlobalVariables.mToolType != eTOOLTYPE.SEEDER_WHEAT && GlobalVariables.mToolType != eTOOLTYPE.SEEDER_CORN && GlobalVariables.mToolType != eTOOLTYPE.TROLLY))
+        if (_isStartVisible && (GlobalVariables.mToolType != eTOOLTYPE.SEEDER_WHEAT && GlobalVariables.mToolType != eTOOLTYPE.SEEDER_CORN && GlobalVariables.mToolType != eTOOLTYPE.TROLLY))
         {
             g_StartToolActivityButton.GetComponent<GUITexture>().enabled = true;
             g_StartToolActivityLight.GetComponent<GUITexture>().enabled = GlobalVariables.mbIsToolActivityStarted;
@@ -890,12 +890,12 @@ public class GamePlayManager : MonoBehaviour
     }
     public void ChangeTextureForStartActivityButton()
     {
-        bool _b1 = false;
+        bool _isFarming = false;
         if (g_CurrentlySelectedObj.GetComponent<VehicleUserController>())
         {
-            _b1 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mb_IsToolStartActivityFarming;
+            _isFarming = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mb_IsToolStartActivityFarming;
         }
-        if (_b1)
+        if (_isFarming)
         {
             GlobalVariables.mbIsToolActivityStarted = true;
             g_StartToolActivityLight.GetComponent<GUITexture>().enabled = true;
@@ -1372,7 +1372,7 @@ public class GamePlayManager : MonoBehaviour
 
     private void OnChangeVehicle()
     {
-        bool _b1 = false;
+        bool _isToolAttached = false;
         AutoCam.Instance.target = g_CurrentlySelectedObj.transform;
         GlobalVariables.mToolType = eTOOLTYPE.NONE;
         if (g_CurrentlySelectedObj.GetComponent<HingeJoint>())
@@ -1380,9 +1380,9 @@ public class GamePlayManager : MonoBehaviour
             // The tool type comes from the body joined to the vehicle's hinge joint. A vehicle
             // without a joint keeps NONE.
             GlobalVariables.mToolType = g_CurrentlySelectedObj.GetComponent<HingeJoint>().connectedBody.gameObject.GetComponent<ToolsHandler>().mToolTypeLocal;
-            _b1 = true;
+            _isToolAttached = true;
         }
-		CameraTouchMovementControl.Instance.OnChangeCameraPosition(_b1);
+		CameraTouchMovementControl.Instance.OnChangeCameraPosition(_isToolAttached);
         SetBreakJointButtonVisibilityBasedOnVehicles();
         SetStartActivityButtonVisibilityBasedOnCollision();
     }
@@ -1475,10 +1475,10 @@ public class GamePlayManager : MonoBehaviour
     }
     private bool CheckForCoins(int coinReq)
     {
-        int _i1 = PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable);
+        int _coins = PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable);
         // A price above the balance is refused without touching coins. An equal price is allowed
         // and leaves 0.
-        if (coinReq > _i1)
+        if (coinReq > _coins)
         {
             return false;
         }
@@ -1488,9 +1488,9 @@ public class GamePlayManager : MonoBehaviour
     }
     private void ChangeCoinCount(int changeVal)
     {
-        int _i1 = PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable);
-        _i1 += changeVal;
-        PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, _i1);
+        int _coins = PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable);
+        _coins += changeVal;
+        PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, _coins);
         // Level coin progress only counts earnings, not spending. It is only counted in freestyle
         // during GAME_GO and only on levels 3, 7, 9 and 10.
         if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.FREESTYLE && GlobalVariables.mGameState == eGAME_STATE.GAME_GO && changeVal > 0)
@@ -1552,9 +1552,9 @@ public class GamePlayManager : MonoBehaviour
             {
                 g_CurrentlySelectedObj.GetComponent<VehicleUserController>().RefillPetrol();
             }
-            int _i1 = PlayerPrefs.GetInt(AchievementsHandler.Instance.FuelCount);
-            _i1++;
-            PlayerPrefs.SetInt(AchievementsHandler.Instance.FuelCount, _i1);
+            int _fuelCount = PlayerPrefs.GetInt(AchievementsHandler.Instance.FuelCount);
+            _fuelCount++;
+            PlayerPrefs.SetInt(AchievementsHandler.Instance.FuelCount, _fuelCount);
             AchievementsHandler.Instance.CheckForAchievements(eACHIEVEMENT_TAGS.fuel);
             CloseRefilGasPopUp();
         

@@ -67,35 +67,35 @@ public class LevelsManager : MonoBehaviour
         {
             return;
         }
-        bool _b1 = false;
+        bool _isTaskDone = false;
         switch (GlobalVariables.iCurrentLevel)
         {
             case 1:
-                _b1 = GlobalVariables.mVehicleType == eVEHICLETYPES.TRACTOR_WITH_TRAILOR && (GlobalVariables.mToolType == eTOOLTYPE.PLOWER || GlobalVariables.mToolType == eTOOLTYPE.GESTIMPAL_PLOWER);
+                _isTaskDone = GlobalVariables.mVehicleType == eVEHICLETYPES.TRACTOR_WITH_TRAILOR && (GlobalVariables.mToolType == eTOOLTYPE.PLOWER || GlobalVariables.mToolType == eTOOLTYPE.GESTIMPAL_PLOWER);
                 break;
             case 4:
-                _b1 = mi_WoodSold >= 10;
+                _isTaskDone = mi_WoodSold >= 10;
                 break;
             case 5:
-                _b1 = mi_HensDelivered >= 10;
+                _isTaskDone = mi_HensDelivered >= 10;
                 break;
             case 6:
-                _b1 = _LandManager.mTotalLandState == eLandState.LAND_SEEDED && _LandManager.mCropSeeded == eCrop.Corn;
+                _isTaskDone = _LandManager.mTotalLandState == eLandState.LAND_SEEDED && _LandManager.mCropSeeded == eCrop.Corn;
                 break;
             case 7:
-                _b1 = mi_CoinsEarned >= 1000;
+                _isTaskDone = mi_CoinsEarned >= 1000;
                 break;
             case 8:
-                _b1 = mi_WoodSold >= 50 && mi_HensDelivered >= 50;
+                _isTaskDone = mi_WoodSold >= 50 && mi_HensDelivered >= 50;
                 break;
             case 9:
-                _b1 = mi_CoinsEarned >= 1500;
+                _isTaskDone = mi_CoinsEarned >= 1500;
                 break;
             case 10:
-                _b1 = mi_CoinsEarned >= 3000;
+                _isTaskDone = mi_CoinsEarned >= 3000;
                 break;
         }
-        if (_b1)
+        if (_isTaskDone)
         {
             mb_IsLevelCompleted = true;
             GamePlayManager.Instance.OnLevelCompleted();
