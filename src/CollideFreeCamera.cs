@@ -59,10 +59,10 @@ public class CollideFreeCamera : MonoBehaviour {
 		_transformOldPos=_transformPos;
 		float val=Vector2.Distance(_touchStart, _touchCurrent);
 		
-		Vector2 val2=_touchStart-_touchCurrent;
+		Vector2 _drag=_touchStart-_touchCurrent;
 		// This moves the camera with the drag in viewport units. A full-width swipe shifts it by
 		// fResponse, which is 0.5 by default.
-		_transformPos-=new Vector3(val2.x*fResponse, val2.y * fResponse,0f);
+		_transformPos-=new Vector3(_drag.x*fResponse, _drag.y * fResponse,0f);
 		// The radius is measured from the world origin. A step that leaves it is dropped whole,
 		// not clamped.
 		if ( Vector3.Distance(_transformPos,Vector3.zero) > radius ) {

@@ -24,14 +24,14 @@ public class DailyBonusHandler : MonoBehaviour {
             DateTime _currentDate = DateTime.Today;  
             TimeSpan _diff =  _currentDate - _previousDate;
 
-            double _timeLeft = _diff.TotalDays;
+            double _daysPassed = _diff.TotalDays;
             // A gap over one day resets the streak; exactly one day extends it; same day or an
             // earlier date returns false. Nothing here writes the visit back.
-            if(_timeLeft > 1)
+            if(_daysPassed > 1)
             {
                 continuousDayCount = 1;
             }
-            else if(_timeLeft == 1)
+            else if(_daysPassed == 1)
             {
                 continuousDayCount++;
             }

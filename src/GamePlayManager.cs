@@ -154,7 +154,7 @@ public class GamePlayManager : MonoBehaviour
 	public int mi_AvailableWood = 0;
 	[SerializeField]
 	private GUIText _gSellingCost, _gSellingCount, _gSellingTotalCost = null;
-	private int totalCoinGained = 0, woodCount = 0;
+	private int totalCoinGained = 0, deliveredCount = 0;
 	// The UI shown last, so a pop-up's delayed hide can tell that it was opened again.
 	private GameObject _lastEnabledUI;
 	#endregion
@@ -383,7 +383,7 @@ public class GamePlayManager : MonoBehaviour
 		if (_lastEnabledUI != _obj) {
 	        SetDisablingUI(_obj);
 		}
-		// isHen and woodCount are set by the animal delivery, which the delivery pop-up's close
+		// isHen and deliveredCount are set by the animal delivery, which the delivery pop-up's close
 		// reports once.
 		if (_obj == _AnimalsPurchaseFinsihedPopUp.gameObject) {
 			if (isHen) {
@@ -1572,22 +1572,22 @@ public class GamePlayManager : MonoBehaviour
     }
     private void OnBuyCowClick()
     {
-        VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();       
+        VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();       
 		// Pressing Buy Cow while cows are loaded acts as an undo. It refunds the cow price,
 		// unloads them and clears the tick. A loaded hen load is refunded first and then cows are
 		// bought.
-		if(_loader1.mLoadedObj == eLOADER.Cow)
+		if(_loader.mLoadedObj == eLOADER.Cow)
 		{
 			ChangeCoinCount (GlobalVariables.iCoinRequiredForBuyingCow);
-			_loader2.OnSellCow ();
+			_vehCtrl.OnSellCow ();
 			_tickImg.GetComponent<GUITexture>().enabled = false;
 			return;
 		}
-		else if(_loader1.mLoadedObj == eLOADER.Hen)
+		else if(_loader.mLoadedObj == eLOADER.Hen)
 		{
 			ChangeCoinCount (GlobalVariables.iCoinRequiredForBuyingHen);
-			_loader2.OnSellHen ();
+			_vehCtrl.OnSellHen ();
 		}
         // Coins are taken only when the balance covers the price. On failure nothing is bought,
         // but any refund above has already happened.
@@ -1595,28 +1595,28 @@ public class GamePlayManager : MonoBehaviour
         {
             return;
         }
-		if (_loader1 != null) 
+		if (_loader != null) 
 		{
-			_loader2.OnBuyCow ();
+			_vehCtrl.OnBuyCow ();
 		}
         _tickImg.GetComponent<GUITexture>().enabled = true;
         _tickImg.transform.localPosition = _TickPos[1];
     }
     private void OnBuyHenClick()
     {
-          VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
-          VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();   
+          VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+          VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();   
         // The same undo applies here, mirrored: hens already loaded are refunded and removed, and
         // loaded cows are swapped for hens.
-        if (_loader1.mLoadedObj == eLOADER.Cow)
+        if (_loader.mLoadedObj == eLOADER.Cow)
         {
             ChangeCoinCount(GlobalVariables.iCoinRequiredForBuyingCow);
-			_loader2.OnSellCow ();
+			_vehCtrl.OnSellCow ();
         }
-        else if (_loader1.mLoadedObj == eLOADER.Hen)
+        else if (_loader.mLoadedObj == eLOADER.Hen)
         {
             ChangeCoinCount(GlobalVariables.iCoinRequiredForBuyingHen);
-            _loader2.OnSellHen();
+            _vehCtrl.OnSellHen();
             _tickImg.GetComponent<GUITexture>().enabled = false;
             return;
         }
@@ -1641,18 +1641,18 @@ public class GamePlayManager : MonoBehaviour
     }
     private void CloseAnimalPurchasePopUp()
     {
-        VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();   
-        if (_loader1.mLoadedObj == eLOADER.Cow)
+        VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();   
+        if (_loader.mLoadedObj == eLOADER.Cow)
         {
             ChangeCoinCount(GlobalVariables.iCoinRequiredForBuyingCow);
-            _loader2.OnSellCow();
+            _vehCtrl.OnSellCow();
             _tickImg.GetComponent<GUITexture>().enabled = false;
         }
-        else if (_loader1.mLoadedObj == eLOADER.Hen)
+        else if (_loader.mLoadedObj == eLOADER.Hen)
         {
             ChangeCoinCount(GlobalVariables.iCoinRequiredForBuyingHen);
-            _loader2.OnSellHen();
+            _vehCtrl.OnSellHen();
             _tickImg.GetComponent<GUITexture>().enabled = false;
         }
         GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
@@ -1669,10 +1669,9 @@ public class GamePlayManager : MonoBehaviour
                 rewardAmount = GlobalVariables.iRewardForCow;
                 GlobalVariables.iAvailableCow += 2;
 				isHen = false;
-				// woodCount also holds the delivered animal count, which the goal checks later
-				// report.
-				woodCount = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>().mi_LoadedObjectCount;
-				Debug.Log ("Cow Coujnt-- " + woodCount);
+				// The goal checks report this count once the pop-up closes.
+				deliveredCount = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>().mi_LoadedObjectCount;
+				Debug.Log ("Cow Coujnt-- " + deliveredCount);
                 g_CurrentlySelectedObj.GetComponent<VehicleUserController>().OnSellCow();
             }
             else if (g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>().mLoadedObj == eLOADER.Hen)
@@ -1680,8 +1679,8 @@ public class GamePlayManager : MonoBehaviour
                 rewardAmount = GlobalVariables.iRewardForHen;
                 GlobalVariables.iAvaliableHen += 10;
 				isHen = true;
-				woodCount = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>().mi_LoadedObjectCount;
-				Debug.Log ("Hen Coujnt-- " + woodCount);
+				deliveredCount = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>().mi_LoadedObjectCount;
+				Debug.Log ("Hen Coujnt-- " + deliveredCount);
                 g_CurrentlySelectedObj.GetComponent<VehicleUserController>().OnSellHen();
             }
         }
@@ -1726,12 +1725,12 @@ public class GamePlayManager : MonoBehaviour
     }
     private void WoodLoadingPopUpClose()
     {
-        VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+        VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
         // Closing without confirming returns every loaded log to the available stock before the
         // truck is emptied.
-        mi_AvailableWood += _loader1.mi_LoadedObjectCount;
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
-		_loader2.SellWood ();
+        mi_AvailableWood += _loader.mi_LoadedObjectCount;
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
+		_vehCtrl.SellWood ();
         UpdateWoodCount(0);
         GlobalVariables.mGameState = eGAME_STATE.GAME_GO;
         EnableGamePlay();
@@ -1748,31 +1747,31 @@ public class GamePlayManager : MonoBehaviour
     }
     private void AddWood()
     {
-        VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
+        VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
         // A log is loaded only if the stock has one and the truck has a free bunch slot. The count
         // shown is refreshed either way.
-        if (_loader1 && _loader2 && mi_AvailableWood > 0 && _loader1.mi_LoadedObjectCount < _loader1.WoodBunchArray.Length)
+        if (_loader && _vehCtrl && mi_AvailableWood > 0 && _loader.mi_LoadedObjectCount < _loader.WoodBunchArray.Length)
         {
-            _loader2.OnLoadWood();
+            _vehCtrl.OnLoadWood();
             // The truck's fill is proportional to the bunches loaded. Example: 5 of 20 bunches
             // with a total capacity of 100 gives 25.
-            _loader2.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader1.mi_LoadedObjectCount / (float)_loader1.WoodBunchArray.Length * (float)_loader2.mi_TotalCapacityOfTruck);
+            _vehCtrl.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader.mi_LoadedObjectCount / (float)_loader.WoodBunchArray.Length * (float)_vehCtrl.mi_TotalCapacityOfTruck);
             mi_AvailableWood--;
         }
-        UpdateWoodCount(_loader1.mi_LoadedObjectCount);
+        UpdateWoodCount(_loader.mi_LoadedObjectCount);
     }
     private void RemoveWood()
     {
-        VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
-        if (_loader1 && _loader2 && _loader1.mi_LoadedObjectCount > 0)
+        VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
+        if (_loader && _vehCtrl && _loader.mi_LoadedObjectCount > 0)
         {
             mi_AvailableWood++;
-            _loader2.OnUnloadWood();
-            _loader2.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader1.mi_LoadedObjectCount / (float)_loader1.WoodBunchArray.Length * (float)_loader2.mi_TotalCapacityOfTruck);
+            _vehCtrl.OnUnloadWood();
+            _vehCtrl.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader.mi_LoadedObjectCount / (float)_loader.WoodBunchArray.Length * (float)_vehCtrl.mi_TotalCapacityOfTruck);
         }
-        UpdateWoodCount(_loader1.mi_LoadedObjectCount);
+        UpdateWoodCount(_loader.mi_LoadedObjectCount);
     }
     private void updateAvalaibaleWoodCount()
     {
@@ -1795,13 +1794,13 @@ public class GamePlayManager : MonoBehaviour
     }
     private void SetCostForSellingGoods()
     {
-        VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
-        if (_loader1 && _loader2 && (_loader1.mLoadedObj == eLOADER.Wood))
+        VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
+        if (_loader && _vehCtrl && (_loader.mLoadedObj == eLOADER.Wood))
         {
-            totalCoinGained = _loader1.mi_LoadedObjectCount * GlobalVariables.iWoodSellingCost;
+            totalCoinGained = _loader.mi_LoadedObjectCount * GlobalVariables.iWoodSellingCost;
             _gSellingCost.text = GlobalVariables.iWoodSellingCost + "";
-            _gSellingCount.text = _loader1.mi_LoadedObjectCount + "";
+            _gSellingCount.text = _loader.mi_LoadedObjectCount + "";
             _gSellingTotalCost.text = totalCoinGained + "";
         }
     }
@@ -1821,28 +1820,28 @@ public class GamePlayManager : MonoBehaviour
         totalCoinGained = 0;
         UpdateWoodCount(0);
         closeWoodSellingPopUp();
-        VehicleUserController _loader2 = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
+        VehicleUserController _vehCtrl = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
         if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.FREESTYLE)
         {
-            VehiclesAnimalLoader _loader1 = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
+            VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader>();
 			// The count is taken before SellWood runs below, and it is reported to the level goals
 			// 1.5 s later.
-			woodCount = _loader1.mi_LoadedObjectCount;
+			deliveredCount = _loader.mi_LoadedObjectCount;
             Invoke("CehckForLevleCompleteWood", 1.5f);
         }
-        _loader2.SellWood();
+        _vehCtrl.SellWood();
     }
     private void CehckForLevleCompleteWood()
     {
-        LevelsManager.Instance.UpdateWood(woodCount);
+        LevelsManager.Instance.UpdateWood(deliveredCount);
     }
 	private void CehckForLevleCompleteHen()
 	{
-		LevelsManager.Instance.UpdateHen(woodCount);
+		LevelsManager.Instance.UpdateHen(deliveredCount);
 	}
 	private void CehckForLevleCompleteCow()
 	{
-		LevelsManager.Instance.UpdateCow(woodCount);
+		LevelsManager.Instance.UpdateCow(deliveredCount);
 	}
 
 	private void ShowFeedBackPopUp()

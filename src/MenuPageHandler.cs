@@ -118,14 +118,14 @@ public class MenuPageHandler : MonoBehaviour {
 			}
 
 			iTween.MoveTo(_TRactorMenu,iTween.Hash("path",iTweenPath.GetPath("TractorPath"),"time",dTime,"delay",.1f,"easetype",iTween.EaseType.easeOutQuad,"orienttopath",true));
-			int _cVal = PlayerPrefs.GetInt("GameEntryCount");
-			_cVal++;
+			int _entryCount = PlayerPrefs.GetInt("GameEntryCount");
+			_entryCount++;
 			// The rate prompt is considered only while RateGame is 0. With entry counts 3, 5, 6,
 			// 9, 10, 12, 15 and so on it fires; at 5, 10, 15 ratepopNo becomes 2, and at 15 both
 			// checks pass but the five-rule wins.
-			if(PlayerPrefs.GetInt("RateGame")==0 && _cVal!=0 ){
-				if(_cVal%3==0 || _cVal%5==0){
-					if(_cVal%5==0)
+			if(PlayerPrefs.GetInt("RateGame")==0 && _entryCount!=0 ){
+				if(_entryCount%3==0 || _entryCount%5==0){
+					if(_entryCount%5==0)
 						ratepopNo=2;
 					CheckForRatePopUp=true;
 				}else{
@@ -134,7 +134,7 @@ public class MenuPageHandler : MonoBehaviour {
 			}
 			// The incremented count is saved whether or not a prompt was chosen, so the modulo
 			// rules use the total number of first-time intro entries.
-			PlayerPrefs.SetInt("GameEntryCount",_cVal);
+			PlayerPrefs.SetInt("GameEntryCount",_entryCount);
 			dTime+= .1f;
 			Invoke("MainMenuAnimation",dTime);
 			dTime+= 1.5f;
@@ -522,36 +522,36 @@ void SetGreenTractor(bool isGreen){
 	/// </summary>
 	void ClaimDailyBonus(){
 		int count=PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
-		int val=0;
+		int reward=0;
 		switch(count){
 		case 1:
-			val=250;
+			reward=250;
 			break;
 		case 2:
-			val=500;
+			reward=500;
 			break;
 		case 3:
-			val=750;
+			reward=750;
 			break;
 		case 4:
-			val=1000;
+			reward=1000;
 			break;
 		case 5:
-			val=1500;
+			reward=1500;
 			break;
 		case 6:
-			val=2000;
+			reward=2000;
 			break;
 		case 7:
-			val=2500;
+			reward=2500;
 			break;
 		default:
 			break;
 			
 		}
 		// The reward is added to the saved balance, so day 3 with 100 coins stored leaves 850.
-		val+=PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable);
-		PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable,val);
+		reward+=PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable);
+		PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable,reward);
 		PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed,1);
 		CheckDailyBonusButton();
 		CloseDailyBonus();
@@ -609,10 +609,10 @@ void SetGreenTractor(bool isGreen){
 
 		// The unlock offer counts every entry to level selection. It appears on every third entry,
 		// and only when more than two but not all levels are unlocked.
-		int _cVal = PlayerPrefs.GetInt("Farming_LevelUnlockPopUp");
-		_cVal++;
-		PlayerPrefs.SetInt("Farming_LevelUnlockPopUp",_cVal);
-		if(_cVal%3==0 && PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels)<GlobalVariables.iTotalLevels && PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels)>2){
+		int _entryCount = PlayerPrefs.GetInt("Farming_LevelUnlockPopUp");
+		_entryCount++;
+		PlayerPrefs.SetInt("Farming_LevelUnlockPopUp",_entryCount);
+		if(_entryCount%3==0 && PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels)<GlobalVariables.iTotalLevels && PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels)>2){
 			NativePopUp.myScript.UnLockAllLevels();
 		}
 		isUnlockPopup=false;
