@@ -268,7 +268,7 @@ public class GamePlayManager : MonoBehaviour
     private void SetSelectedVehiclesForGame()
     {
         // Tractor Object Instantiation
-        GameObject _TractorObj = (GameObject)Instantiate(Tractors[GlobalVariables.iTractorID]);
+        GameObject _TractorObj = Instantiate(Tractors[GlobalVariables.iTractorID]);
         _TractorObj.gameObject.name = "Tractor";
         // Some levels use their own spawn points, found by name in the scene.
         if (GlobalVariables.iCurrentLevel == 2)
@@ -279,19 +279,19 @@ public class GamePlayManager : MonoBehaviour
         _TractorObj.transform.rotation = t_TractorPos.rotation;
 
         // Car Object Instantiation
-        GameObject _TruckObj = (GameObject)Instantiate(MiniTruck[GlobalVariables.iTruckID]);
+        GameObject _TruckObj = Instantiate(MiniTruck[GlobalVariables.iTruckID]);
         _TruckObj.gameObject.name = "Truck";
         _TruckObj.transform.position = t_MiniTruck.position;
         _TruckObj.transform.rotation = t_MiniTruck.rotation;
 
         // Trailor Object Instantiation
-        GameObject _TrailorObj = (GameObject)Instantiate(Trailor[GlobalVariables.iTrailorID]);
+        GameObject _TrailorObj = Instantiate(Trailor[GlobalVariables.iTrailorID]);
         _TrailorObj.gameObject.name = "Tractor_Trailor";
         _TrailorObj.transform.position = t_Trailor.position;
         _TrailorObj.transform.rotation = t_Trailor.rotation;
 
         // Plower Object Instantiation
-        GameObject _PlowerObj = (GameObject)Instantiate(Plower[GlobalVariables.iPlowerID]);
+        GameObject _PlowerObj = Instantiate(Plower[GlobalVariables.iPlowerID]);
         _PlowerObj.gameObject.name = "Plower";
         if (GlobalVariables.iCurrentLevel == 1 || GlobalVariables.iCurrentLevel == 2)
         {
@@ -301,19 +301,19 @@ public class GamePlayManager : MonoBehaviour
         _PlowerObj.transform.rotation = t_Plower.rotation;
 
         // Seeder Object Instantiation
-        GameObject _SeederObj = (GameObject)Instantiate(Seeder[GlobalVariables.iSeederID]);
+        GameObject _SeederObj = Instantiate(Seeder[GlobalVariables.iSeederID]);
         _SeederObj.gameObject.name = "Seeder";
         _SeederObj.transform.position = t_Seeder.position;
         _SeederObj.transform.rotation = t_Seeder.rotation;
 
         // Wheat Combiner Object Instantiation
-        GameObject _WheatCombObj = (GameObject)Instantiate(WheatHarvester[GlobalVariables.iWheatHarID]);
+        GameObject _WheatCombObj = Instantiate(WheatHarvester[GlobalVariables.iWheatHarID]);
         _WheatCombObj.gameObject.name = "WheatHarvester";
         _WheatCombObj.transform.position = t_WheatHar.position;
         _WheatCombObj.transform.rotation = t_WheatHar.rotation;
 
         // CornCombiner Object Instantiation
-        GameObject _CornCombObj = (GameObject)Instantiate(CornHarvester[GlobalVariables.iCornHarID]);
+        GameObject _CornCombObj = Instantiate(CornHarvester[GlobalVariables.iCornHarID]);
         _CornCombObj.gameObject.name = "CornHarvester";
         if (GlobalVariables.iCurrentLevel == 3)
         {
@@ -767,7 +767,7 @@ public class GamePlayManager : MonoBehaviour
 			// Example: 47.6 % rounds to 48, and integer division gives 4, so lights 0 to 4 are
 			// lit. Any fuel from 0.1 % to 4.4 % gives 0 here and is raised to 1 below, so a tank
 			// that is not quite empty never looks fully dark.
-			int _fuelLevel = Mathf.RoundToInt(Mathf.RoundToInt(_petrol)/10);
+			int _fuelLevel = Mathf.RoundToInt(_petrol)/10;
 			if(_fuelLevel == 0 && _petrol > 0)
 			{
 				_fuelLevel = 1;
@@ -1756,7 +1756,7 @@ public class GamePlayManager : MonoBehaviour
             _vehCtrl.OnLoadWood();
             // The truck's fill is proportional to the bunches loaded. Example: 5 of 20 bunches
             // with a total capacity of 100 gives 25.
-            _vehCtrl.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader.mi_LoadedObjectCount / (float)_loader.WoodBunchArray.Length * (float)_vehCtrl.mi_TotalCapacityOfTruck);
+            _vehCtrl.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader.mi_LoadedObjectCount / _loader.WoodBunchArray.Length * _vehCtrl.mi_TotalCapacityOfTruck);
             mi_AvailableWood--;
         }
         UpdateWoodCount(_loader.mi_LoadedObjectCount);
@@ -1769,7 +1769,7 @@ public class GamePlayManager : MonoBehaviour
         {
             mi_AvailableWood++;
             _vehCtrl.OnUnloadWood();
-            _vehCtrl.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader.mi_LoadedObjectCount / (float)_loader.WoodBunchArray.Length * (float)_vehCtrl.mi_TotalCapacityOfTruck);
+            _vehCtrl.mi_FilledCapacityOfTruck = Mathf.RoundToInt((float)_loader.mi_LoadedObjectCount / _loader.WoodBunchArray.Length * _vehCtrl.mi_TotalCapacityOfTruck);
         }
         UpdateWoodCount(_loader.mi_LoadedObjectCount);
     }

@@ -100,7 +100,7 @@ public class LandPlowingManager : MonoBehaviour {
 			if (iTotalChild != 0) 
 			{
 				// Example: 3 changed out of 5 needed gives 0.6, shown as "60".
-				f_PercentageCompleted = (float)iChildChnaged / (float)iTotalChild;
+				f_PercentageCompleted = (float)iChildChnaged / iTotalChild;
 
 			}
 			
