@@ -57,7 +57,6 @@ public class CollideFreeCamera : MonoBehaviour {
 		}
 		
 		_transformOldPos=_transformPos;
-		float val=Vector2.Distance(_touchStart, _touchCurrent);
 		
 		Vector2 _drag=_touchStart-_touchCurrent;
 		// This moves the camera with the drag in viewport units. A full-width swipe shifts it by

@@ -33,9 +33,8 @@ public class EnemyAI : MonoBehaviour {
         _distFromPlayer = (_player.transform.position - transform.position).magnitude;
 
         RaycastHit Hit;
-        Vector3 rayu = transform.position + new Vector3(0, 0.25f, 0);
         // Debug rays only show in the editor and do not affect movement.
-        Debug.DrawRay(rayu, transform.forward, Color.red, 2f);
+        Debug.DrawRay(transform.position + new Vector3(0, 0.25f, 0), transform.forward, Color.red, 2f);
         if (!_defeatMe)
         {
             _relativePosi = _player.transform.position - transform.position;

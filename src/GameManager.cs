@@ -22,10 +22,9 @@ public class GameManager : MonoBehaviour {
 	void Update () {
 	    if(Input.GetMouseButtonDown(0))
         {
-            Vector3 _mPosi = Input.mousePosition;
             // Mouse position and GetScreenRect are both in screen pixels, so they compare
             // directly.
-            if(_gear.GetScreenRect().Contains(_mPosi))
+            if(_gear.GetScreenRect().Contains(Input.mousePosition))
             {
                 OnChangeGearClick();
             }

@@ -552,9 +552,8 @@ public class GamePlayManager : MonoBehaviour
         _mHandInsEnum = insTag;
         // The enum value indexes _HandPos, so the array needs an entry for every value up to Maps
         // (index 6). Reordering the enum moves the hand.
-        int _tagVal = (int)insTag;
         isHandInsAvaliable = true;
-        _HandTexture.transform.position = _HandPos[_tagVal];
+        _HandTexture.transform.position = _HandPos[(int)insTag];
 
         // The old tween is removed so pulses do not stack when a new hint starts.
         if (_HandTexture.GetComponent<iTween>())

@@ -47,8 +47,7 @@ public class LookAtDestination : MonoBehaviour {
             // Direction points from the target to this object, so the arrow's forward faces away
             // from the destination.
             Vector3 _dir = this.transform.position - mg_ParkingBase.transform.position;
-            Quaternion _rotation = Quaternion.LookRotation(_dir);
-            transform.rotation = _rotation;
+            transform.rotation = Quaternion.LookRotation(_dir);
 
             // Within 5 units of the target the arrow hides itself, and shows again once farther
             // away.

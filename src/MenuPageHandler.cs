@@ -113,8 +113,7 @@ public class MenuPageHandler : MonoBehaviour {
 			// cannot land before the menu buttons have appeared.
 			dTime+=3f;
 			for(int i=0;i<_WheelForTitleTractor.Length;i++){
-				GameObject ob=_WheelForTitleTractor[i];
-				iTween.RotateBy(ob,iTween.Hash("amount",new Vector3(8,0,0),"time",dTime,"easetype",iTween.EaseType.easeOutQuad));
+				iTween.RotateBy(_WheelForTitleTractor[i],iTween.Hash("amount",new Vector3(8,0,0),"time",dTime,"easetype",iTween.EaseType.easeOutQuad));
 			}
 
 			iTween.MoveTo(_TRactorMenu,iTween.Hash("path",iTweenPath.GetPath("TractorPath"),"time",dTime,"delay",.1f,"easetype",iTween.EaseType.easeOutQuad,"orienttopath",true));
@@ -255,8 +254,7 @@ void SetGreenTractor(bool isGreen){
 		Ray ray = _gCameraObj.GetComponent<Camera>().ScreenPointToRay(pos);
 		RaycastHit hit;
 		if(Physics.Raycast(ray, out hit,100)) {
-			string _name = hit.collider.name;
-			OnButtonClick(_name);
+			OnButtonClick(hit.collider.name);
 			}
 	}
 	void OnTouchSprite(string _str){
@@ -797,15 +795,13 @@ void SetGreenTractor(bool isGreen){
 		iTween.MoveTo(_gTractorWithBoard,iTween.Hash("position",posTractorCenter.position,"time",2f,"easetype",iTween.EaseType.easeOutQuad));
 	
 		for(int i=0;i<_Wheels.Length;i++){
-			GameObject ob = _Wheels[i];
-			iTween.RotateBy(ob,iTween.Hash("amount",new Vector3(3,0,0),"time",2f,"easetype",iTween.EaseType.easeOutQuad));
+			iTween.RotateBy(_Wheels[i],iTween.Hash("amount",new Vector3(3,0,0),"time",2f,"easetype",iTween.EaseType.easeOutQuad));
 		}
 	}
 	void TractorMoveToEndPoint(){
 		iTween.MoveTo(_gTractorWithBoard,iTween.Hash("position",posTractorEnd.position,"time",2f,"easetype",iTween.EaseType.easeInQuad));
 		for(int i=0;i<_Wheels.Length;i++){
-			GameObject ob = _Wheels[i];
-			iTween.RotateBy(ob,iTween.Hash("amount",new Vector3(3,0,0),"time",2f,"easetype",iTween.EaseType.easeInQuad));
+			iTween.RotateBy(_Wheels[i],iTween.Hash("amount",new Vector3(3,0,0),"time",2f,"easetype",iTween.EaseType.easeInQuad));
 		}
 		// The tractor snaps back to start at 2.1 seconds, just after its 2 second exit, ready for
 		// the next move to the centre.

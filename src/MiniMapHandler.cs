@@ -93,9 +93,8 @@ public class MiniMapHandler : MonoBehaviour
 			// 20 gives 2 units on the map.
 			xDiff=xDiff/mf_MiniMapDistance;
 			zDiff=zDiff/mf_MiniMapDistance;
-			GameObject _obj = _VehiclesUIArray[iVehicle];
 			// Negated so the indicator sits on the vehicle's side of the reference point.
-			_obj.transform.localPosition = new Vector3(-xDiff,-zDiff,1);
+			_VehiclesUIArray[iVehicle].transform.localPosition = new Vector3(-xDiff,-zDiff,1);
 			
 			iVehicle++;
 		}
