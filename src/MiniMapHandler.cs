@@ -77,7 +77,7 @@ public class MiniMapHandler : MonoBehaviour
 			float angle = Mathf.Atan2 (v3_Indicator.z - _Veh.transform.position.z,v3_Indicator.x -_Veh.transform.position.x);
 			
 			// Converts radians to degrees, then folds the result into the range 0 to 360.
-			float _currAngle = 57.29578f*angle; 
+			float _currAngle = Mathf.Rad2Deg*angle; 
 			//keep the angle between 0-360
 			if(_currAngle<0f)
 				_currAngle = _currAngle+360f;
