@@ -485,8 +485,7 @@ public class ToolsHandler : StorageProperties
             iTween.MoveTo(g_InnerRod, iTween.Hash("position", v_InitialPositionOfInnerRod, "time", 3f, "easetype", iTween.EaseType.linear, "islocal", true));
         }
         //change the gameplay to default
-        this.Invoke("EnableGameplayAfterStorageUnloaded", 3)
-        ;
+        this.Invoke("EnableGameplayAfterStorageUnloaded", 3);
 
     }
     /// <summary>
