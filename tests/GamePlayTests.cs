@@ -43,7 +43,7 @@ public abstract class GamePlayTest : GameTest
 public class GamePlayTests : GamePlayTest
 {
     [Fact]
-    public void Job1_LevelStartPlacesTheVehiclesAndANewProfileSeesTheHintsOnce()
+    public void LevelStartPlacesTheVehiclesAndANewProfileSeesTheHintsOnce()
     {
         GlobalVariables.iCurrentLevel = 2;
         GlobalVariables.mGameMode = eGAMEPLAY_MODE.FREESTYLE;
@@ -71,7 +71,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job2_TheAxesDriveTheTractorBurningPetrolAndTheGearBoxReversesIt()
+    public void TheAxesDriveTheTractorBurningPetrolAndTheGearBoxReversesIt()
     {
         Play(2);
         var tractor = Car("Tractor");
@@ -89,7 +89,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job3_ChangeVehicleCyclesTheDrivenVehicleAndChangeControlsTheInput()
+    public void ChangeVehicleCyclesTheDrivenVehicleAndChangeControlsTheInput()
     {
         Play(2);
         Run("tap ChangeVehicle", "enter Combiner1 CornHarvester/JointTrigger");
@@ -115,7 +115,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job4_AToolAttachesWorksAndDetachesAndJoinsAgainFarAway()
+    public void AToolAttachesWorksAndDetachesAndJoinsAgainFarAway()
     {
         Play(2);
         var camera = Find("MainCamera").transform;
@@ -138,7 +138,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job5_TheFieldIsPlowedSeededWithCornAndHarvestedUntilTheCombinerIsFull()
+    public void TheFieldIsPlowedSeededWithCornAndHarvestedUntilTheCombinerIsFull()
     {
         FreeRoam();
         var land = Find("Land").GetComponent<LandPlowingManager>();
@@ -162,7 +162,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job6_TheTrailerTakesTheCombinersLoadAndItsSaleCompletesTheLevel()
+    public void TheTrailerTakesTheCombinersLoadAndItsSaleCompletesTheLevel()
     {
         Play(7, 0);
         Engine.Set(Tool("Tractor_Trailor"), "_fRodMovementInY", 0.5f);
@@ -184,7 +184,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job7_YesAtThePumpPaysAndFillsTheTankAndNoOnlyCloses()
+    public void YesAtThePumpPaysAndFillsTheTankAndNoOnlyCloses()
     {
         PlayerPrefs.SetInt("Achie_FuelCount", 4);
         Play(2, 500);
@@ -198,7 +198,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job8_HensBoughtAtTheAnimalPointAreDeliveredForTheRewardAndTheLevelGoal()
+    public void HensBoughtAtTheAnimalPointAreDeliveredForTheRewardAndTheLevelGoal()
     {
         Play(5, 1000);
         ToTruck();
@@ -214,7 +214,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job9_LogsLoadedAtTheWoodPointSellForFifteenEach()
+    public void LogsLoadedAtTheWoodPointSellForFifteenEach()
     {
         PlayerPrefs.SetInt("Achie_SellWoodCount", 48);
         Play(2, 0);
@@ -231,7 +231,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job10_PauseAndTheInGameExitPopUpHoldPlayUntilClosed()
+    public void PauseAndTheInGameExitPopUpHoldPlayUntilClosed()
     {
         Play(2);
         Run("tap Pause");
@@ -255,7 +255,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job11_LevelOneCompletesOnAttachingThePlowerAndPaysItsReward()
+    public void LevelOneCompletesOnAttachingThePlowerAndPaysItsReward()
     {
         Play(1);
         Run("enter Tractor Plower/JointTrigger");
@@ -271,7 +271,7 @@ public class GamePlayTests : GamePlayTest
     }
 
     [Fact]
-    public void Job12_LevelFourCompletesWhenTenLogsAreSold()
+    public void LevelFourCompletesWhenTenLogsAreSold()
     {
         Play(4, 0);
         ToTruck();
@@ -307,7 +307,7 @@ public class GamePlayTests : GamePlayTest
     [InlineData(eACHIEVEMENT_TAGS.Sell_Corn, "", "", GSConfig.ACH_13)]
     [InlineData(eACHIEVEMENT_TAGS.Sell_Wheat, "", "", GSConfig.ACH_14)]
     [InlineData(eACHIEVEMENT_TAGS.fuel, "Achie_FuelCount", "4", null)]
-    public void Job13_EachAchievementUnlocksWhenItsSavedStateMeetsItsRule(eACHIEVEMENT_TAGS tag, string key, string value, string id)
+    public void EachAchievementUnlocksWhenItsSavedStateMeetsItsRule(eACHIEVEMENT_TAGS tag, string key, string value, string id)
     {
         Play(2);
         PlayerPrefs.SetString("EnabledMiniTruckString", "11");
