@@ -43,9 +43,9 @@ public class FBLoginButton : MonoBehaviour {
 	/// Only "shareOnly" does anything; it sets IsShare and runs AfterClick after the same half
 	/// second as a tap.
 	/// </summary>
-	public void extClick(string aa="aa")
+	public void extClick(string action="aa")
 	{
-		if(aa=="shareOnly"){
+		if(action=="shareOnly"){
 			IsShare=true;
 			Invoke("AfterClick", 0.5f);
 		}
